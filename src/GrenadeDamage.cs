@@ -1,0 +1,58 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class GrenadeDamage : MonoBehaviour
+{
+    public System.Collections.Generic.List<GameObject> _troops02;
+    public float _damage;
+    public float _timer;
+    SpriteRenderer _grenadeSprite;
+
+    void Start()
+    {
+        _grenadeSprite = GetComponent<SpriteRenderer>();
+        GameManager.Instance._grenadeCount--;
+        PlayerPrefs.SetInt("GrenadeBomb", GameManager.Instance._grenadeCount);
+        GameManager.Instance.SetUpThrowableItems();
+        StartCoroutine(Hide());
+    }
+
+    void OnTriggerEnter2D(Collider2D collision)
+    {
+        if (collision.tag == "Team02")
+        {
+            _troops02.Add(collision.gameObject);
+        }
+        StartCoroutine(StartDamage());
+    }
+
+    IEnumerator Hide()
+    {
+        yield return new WaitForSeconds(_timer);
+        _grenadeSprite.enabled = false;
+    }
+
+    IEnumerator StartDamage()
+    {
+        yield return new WaitForSeconds(_timer);
+        ApplyDamage();
+        Destroy(this.gameObject);
+    }
+
+    void ApplyDamage()
+    {
+        foreach (GameObject troop in _troops02)
+        {
+            if (troop.GetComponent<TroopAI>() != null)
+            {
+                troop.GetComponent<TroopAI>().Damage(_damage);
+            }
+
+            else if (troop.GetComponent<DefenceBuildings>() != null)
+            {
+                troop.GetComponent<DefenceBuildings>().Damage(_damage);
+            }
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+namespace I2.Loc
+{
+    public class ToggleLanguage : MonoBehaviour
+    {
+        void Start()
+        {
+            Invoke("test", 3);
+        }
+        void test()
+        {
+            List<string> languages = LocalizationManager.GetAllLanguages(true);
+            // An unknown current language gives index 0. Otherwise the index wraps, so index 2 of
+            // 3 becomes 0.
+            int languageIdx = languages.IndexOf(LocalizationManager.CurrentLanguage);
+            if (languageIdx < 0)
+                languageIdx = 0;
+            else
+                languageIdx = (languageIdx + 1) % languages.Count;
+
+            // Repeats every 3 seconds.
+            Invoke("test", 3);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SelectedTroopButton : MonoBehaviour
+{
+    public void BtnClicked()
+    {
+        Destroy(gameObject);
+    }
+}
