@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using TMPro;
 
 public class GameManager : MonoBehaviour
 {
@@ -128,6 +127,17 @@ public class GameManager : MonoBehaviour
         _pointerRange.SetActive(true);
         _pointerRange.GetComponent<SpriteRenderer>().enabled = false;
         _throwableObject = ThrowableObject.GasBomb;
+    }
+
+    public void SpawnTroop(int TroopNo)
+    {
+        if (TroopNo == 8 || TroopNo == 9)
+        {
+            ThrowGasBomb();
+            _throwableObject = TroopNo == 8 ? ThrowableObject.JetPlane : ThrowableObject.ShooterJet;
+            return;
+        }
+        Instantiate(_troopListTeam01[TroopNo], _spawnPointsTeam01[Random.Range(0, _spawnPointsTeam01.Length)].transform.position, Quaternion.identity);
     }
 
     public void FireJetPlane(int SpawnPoint)
@@ -382,6 +392,7 @@ public class GameManager : MonoBehaviour
         UnityAdsManager.instance.ShowRewardedVideo(() =>
         {
             boo_WatchAd = true;
+            _spawnPoints += 200;
             PanelReward.Instance.SetMsgInfo("温馨提示", "增加200点能量值！", "", null);
         }, null);
     }

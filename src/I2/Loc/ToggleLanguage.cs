@@ -19,6 +19,7 @@ namespace I2.Loc
                 languageIdx = 0;
             else
                 languageIdx = (languageIdx + 1) % languages.Count;
+            LocalizationManager.CurrentLanguage = languages[languageIdx];
 
             // Repeats every 3 seconds.
             Invoke("test", 3);

@@ -1,0 +1,7 @@
+public enum ThrowableObject
+{
+    GasBomb,
+    GrenadeBomb,
+    JetPlane,
+    ShooterJet
+}

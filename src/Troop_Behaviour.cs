@@ -1,0 +1,20 @@
+public enum Troop_Behaviour
+{
+    Pistol_Soldier,
+    DoubleBarrel_Soldier,
+    ShotGun_Soldier,
+    Axe_Soldier,
+    SMG_Soldier,
+    Crossbow_Soldier,
+    RocketLauncher_Soldier,
+    Bazooka_Soldier,
+    Rifle_Soldier,
+    SemiAutoSniper_Soldier,
+    Sniper_Soldier,
+    Taser_Soldier,
+    Flame_soldier,
+    Jet_Plane,
+    Jet_Shooter,
+    GrenadeBomb,
+    GasBomb
+}

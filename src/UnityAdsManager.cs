@@ -1,0 +1,76 @@
+using UnityEngine;
+
+public class UnityAdsManager : MonoBehaviour
+{
+    public static UnityAdsManager instance;
+    public bool _spinWheel;
+
+    private System.Action _onReward;
+    private System.Action _onFail;
+    private System.Action _onClose;
+
+    void Awake()
+    {
+        if (instance == null)
+        {
+            instance = this;
+        }
+        DontDestroyOnLoad(gameObject);
+    }
+
+    public void ShowRewardedVideo(System.Action onReward, System.Action onFail)
+    {
+        _onReward = onReward;
+        _onFail = onFail;
+        receiveObj.Instance.ShowRewardVideoAd();
+    }
+
+    public void ShowInterstitialAd(System.Action onClose)
+    {
+        _onClose = onClose;
+        receiveObj.Instance.showInterstitialAd();
+    }
+
+    /// <summary>
+    /// Ad results passed on by receiveObj.WHADCallBack. A Close after a completed video comes as
+    /// "Close" and is ignored, since the reward already ran on "VideoComplete".
+    /// </summary>
+    public void OnKJADCallBack(string type, string result)
+    {
+        if (type == "Reward")
+        {
+            if (result == "VideoComplete")
+            {
+                System.Action _reward = _onReward;
+                _onReward = null;
+                _onFail = null;
+                if (_reward != null)
+                {
+                    _reward();
+                }
+            }
+            else if (result == "Skipped" || result == "Failed")
+            {
+                System.Action _fail = _onFail;
+                _onReward = null;
+                _onFail = null;
+                if (_fail != null)
+                {
+                    _fail();
+                }
+            }
+        }
+        else if (type == "Interstitial")
+        {
+            if (result == "Close" || result == "Failed")
+            {
+                System.Action _close = _onClose;
+                _onClose = null;
+                if (_close != null)
+                {
+                    _close();
+                }
+            }
+        }
+    }
+}
