@@ -88,7 +88,7 @@ namespace UnityEngine
         // Clears every object, timer and input, for a fresh start (tests).
         public static void Reset()
         {
-            foreach (var g in live) MarkDestroyed(g);
+            foreach (var g in live.ToList()) MarkDestroyed(g);
             live.Clear(); timers.Clear(); coroutines.Clear(); pendingDestroy.Clear(); touching.Clear(); inputQueue.Clear(); nextFrame.Clear();
             pendingScene = null; ActiveSceneIndex = -1; ActiveSceneName = "";
             Time.time = Time.unscaledTime = Time.deltaTime = Time.unscaledDeltaTime = 0f; Time.frameCount = 0; Time.timeScale = 1f;
