@@ -21,9 +21,10 @@ public static class Scenes
         var canvas = Obj("PanelReward");
         var panel = Panel("Panel", canvas, true);
         panel.transform.localScale = Vector3.zero;
-        Add<PanelReward>(canvas,
+        var reward = Add<PanelReward>(canvas,
             ("txt_title", Text("Title", panel)), ("txt_com", Text("Content", panel)),
             ("txt_btnTxt", Text("ButtonText", panel)), ("_panelReward", panel));
+        Button("BtnClose", panel, reward, "Btn_Close");
 
         var receiver = Obj(Phone.ReceiverName);
         Add<receiveObj>(receiver,

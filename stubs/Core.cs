@@ -195,7 +195,7 @@ namespace UnityEngine
                 var ps = newParent == null ? Vector3.one : newParent.lossyScale;
                 _localScale = new Vector3(ps.x == 0 ? 0 : scale.x / ps.x, ps.y == 0 ? 0 : scale.y / ps.y, ps.z == 0 ? 0 : scale.z / ps.z);
             }
-            if (newParent != null && newParent.gameObject._asset) gameObject._asset = true;
+            if (newParent != null && newParent.gameObject._asset) Host.MakePrefab(gameObject);
             Host.ActiveChanged(gameObject, before);
         }
     }
