@@ -37,6 +37,12 @@ public class TroopAI : MonoBehaviour
             return;
         }
 
+        // A fallen building stays in range tagged "Dead"; it is no longer a target.
+        if (_enemy != null && _enemy.tag == "Dead")
+        {
+            _enemy = null;
+        }
+
         if (_enemy != null)
         {
             UpdateShootTime();
