@@ -199,7 +199,7 @@ public static class MenuScene
         Button("BtnClose", terms, manager, "CloseTerms");
         var conditions = Panel("ConditionsPanel", canvas);
         Button("BtnClose", conditions, manager, "CloseConditions");
-        var namePanel = Panel("SetNamePanel", canvas);
+        var namePanel = Panel("SetNamePanel", canvas, true);
         var setName = Text("Text", Obj("NameInput", namePanel));
         var setAge = Text("Text", Obj("AgeInput", namePanel));
         var agreed = Toggle("AgreeToggle", namePanel);

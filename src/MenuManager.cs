@@ -673,6 +673,7 @@ public class MenuManager : MonoBehaviour
         _missionsOpen = false;
         _missionDetailPanels[0].GetComponent<Animator>().SetBool("Closed", false);
         PlayerPrefs.SetInt("SceneSelected", 0);
+        PlayerPrefs.SetInt("InfiniteMode", 0);
     }
     public void OpenMissionScene02()
     {
@@ -681,6 +682,7 @@ public class MenuManager : MonoBehaviour
         _missionsOpen = false;
         _missionDetailPanels[1].GetComponent<Animator>().SetBool("Closed", false);
         PlayerPrefs.SetInt("SceneSelected", 1);
+        PlayerPrefs.SetInt("InfiniteMode", 0);
     }
     public void OpenMissionScene03()
     {
@@ -689,6 +691,7 @@ public class MenuManager : MonoBehaviour
         _missionsOpen = false;
         _missionDetailPanels[2].GetComponent<Animator>().SetBool("Closed", false);
         PlayerPrefs.SetInt("SceneSelected", 2);
+        PlayerPrefs.SetInt("InfiniteMode", 0);
     }
     public void OpenMissionScene04()
     {

@@ -7,16 +7,20 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Starts the game afresh for a test, as play/ does: empty PlayerPrefs, scene 0, then the scene asked for.
+// Starts the game afresh for a test, as play/ does: empty PlayerPrefs (or the saved ones, for a later launch),
+// scene 0, then the scene asked for.
 public static class Play
 {
-    public static void Fresh(int scene = 0, int seed = 1)
+    public static void Fresh(int scene = 0, int seed = 1, bool keepPrefs = false)
     {
         Host.Reset();
         foreach (var f in typeof(MenuManager).Assembly.GetTypes().SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
             if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-        PlayerPrefs.Path = null;
-        PlayerPrefs.DeleteAll();
+        if (!keepPrefs)
+        {
+            PlayerPrefs.Path = null;
+            PlayerPrefs.DeleteAll();
+        }
         Phone.Brand = "Xiaomi";
         Phone.InstalledApps = new() { "com.xiaomi.market" };
         Phone.NextAd = "complete";
