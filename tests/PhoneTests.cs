@@ -9,7 +9,7 @@ public class PhoneTests
 {
     static string OpenStore(string brand, List<string> apps, float seconds = 1f)
     {
-        Play.Fresh();
+        Play.Fresh(1);
         Phone.Brand = brand;
         Phone.InstalledApps = apps;
         var log = new StringWriter();
@@ -18,7 +18,7 @@ public class PhoneTests
         try
         {
             Host.Run(0.1f); // receiveObj asks for the brand and app list at Start; the answer comes a frame later
-            receiveObj.Instance.OnBtnClick();
+            MenuManager.Instance.OpenSite("");
             Host.Run(seconds);
         }
         finally { Console.SetOut(console); }
@@ -57,7 +57,7 @@ public class PhoneTests
         var log = new StringWriter();
         var console = Console.Out;
         Console.SetOut(log);
-        try { receiveObj.Instance.OnBtnClick(); Host.Run(0.1f); }
+        try { MenuManager.Instance.OpenSite(""); Host.Run(0.1f); }
         finally { Console.SetOut(console); }
         Assert.Contains("Phone: opening com.xiaomi.market", log.ToString());
     }
