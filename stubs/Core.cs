@@ -9,7 +9,8 @@ namespace UnityEngine
 {
     public class Object
     {
-        public string name { get; set; } = "";
+        string _name = "";
+        public virtual string name { get => _name; set => _name = value; }
         internal bool _destroyed;
 
         static bool IsNull(Object o) => o is null || o._destroyed;
@@ -106,7 +107,9 @@ namespace UnityEngine
     public class Component : Object
     {
         GameObject _gameObject;
-        public GameObject gameObject { get => _gameObject; internal set { _gameObject = value; name = value.name; } }
+        public GameObject gameObject { get => _gameObject; internal set => _gameObject = value; }
+        // A component's name is its object's name.
+        public override string name { get => _gameObject?.name ?? ""; set => _gameObject.name = value; }
         public Transform transform => gameObject.transform;
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
