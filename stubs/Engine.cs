@@ -121,7 +121,7 @@ namespace UnityEngine
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
-        public Color color = Color.white;
+        public Color color = new Color(1, 1, 1);
     }
 
     public class ParticleSystem : Component
@@ -157,7 +157,6 @@ namespace UnityEngine
 
         public void AddClip(string trigger, params (float time, string function)[] events) => clips[trigger] = events;
         public void SetBool(string name, bool value) => parameters[name] = value;
-        public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && v;
         public void SetTrigger(string name)
         {
             parameters[name] = true;
@@ -169,7 +168,6 @@ namespace UnityEngine
 
     public class Collider2D : Behaviour
     {
-        public bool isTrigger = true;
         internal virtual bool Overlaps(Collider2D other) => false;
     }
 
@@ -227,7 +225,6 @@ namespace UnityEngine.Events
         readonly List<(Object target, string method, object arg)> persistent = new List<(Object, string, object)>();
 
         public void AddListener(UnityAction call) => listeners.Add(call);
-        public void RemoveListener(UnityAction call) => listeners.Remove(call);
         public void AddPersistentListener(Object target, string method, object arg = null) => persistent.Add((target, method, arg));
 
         public void Invoke()
@@ -264,7 +261,7 @@ namespace UnityEngine.UI
 {
     public class Graphic : Behaviour
     {
-        public Color color = Color.white;
+        public Color color = new Color(1, 1, 1);
     }
 
     public class Text : Graphic
@@ -309,7 +306,6 @@ namespace UnityEngine.Experimental.U2D.Animation
     {
         string category = "", label = "";
         public void SetCategoryAndLabel(string category, string label) { this.category = category; this.label = label; }
-        public string GetCategory() => category;
         public string GetLabel() => label;
         public bool ResolveSpriteToSpriteRenderer()
         {

@@ -14,7 +14,6 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
-        public static float unscaledTime { get; internal set; }
         public static int frameCount { get; internal set; }
         public static float timeScale { get; set; } = 1f;
     }
@@ -91,7 +90,7 @@ namespace UnityEngine
             foreach (var g in live.ToList()) MarkDestroyed(g);
             live.Clear(); timers.Clear(); coroutines.Clear(); pendingDestroy.Clear(); touching.Clear(); inputQueue.Clear(); nextFrame.Clear();
             pendingScene = null; ActiveSceneIndex = -1; ActiveSceneName = "";
-            Time.time = Time.unscaledTime = Time.deltaTime = Time.unscaledDeltaTime = 0f; Time.frameCount = 0; Time.timeScale = 1f;
+            Time.time = Time.deltaTime = Time.unscaledDeltaTime = 0f; Time.frameCount = 0; Time.timeScale = 1f;
             Input.held = Input.down = Input.up = false; Input.keysDown.Clear(); Input.mousePosition = Vector3.zero;
             PointerOverUI = false; QuitRequested = false; Exceptions.Clear();
         }
@@ -117,7 +116,6 @@ namespace UnityEngine
             Time.unscaledDeltaTime = FrameTime;
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
-            Time.unscaledTime += FrameTime;
             Time.frameCount++;
             foreach (var a in inputQueue) a();
             inputQueue.Clear();
