@@ -96,7 +96,7 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value = null)
         {
             foreach (var mb in _components.OfType<MonoBehaviour>().ToList())
-                Host.CallByName(mb, methodName, value);
+                Host.Call(mb, methodName, value);
         }
     }
 
@@ -126,7 +126,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public void Invoke(string methodName, float time) => Host.AddTimer(this, time, () => Host.CallByName(this, methodName, null));
+        public void Invoke(string methodName, float time) => Host.AddTimer(this, time, () => Host.Call(this, methodName, null));
         public Coroutine StartCoroutine(IEnumerator routine) => Host.StartCoroutine(this, routine);
     }
 

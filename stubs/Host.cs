@@ -300,7 +300,7 @@ namespace UnityEngine
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     bool native = t.Assembly == engine;
-                    if (!native && (f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField))) || typeof(Delegate).IsAssignableFrom(f.FieldType))) continue;
+                    if (!native && (f.IsDefined(typeof(NonSerializedAttribute)) || !(f.IsPublic || f.IsDefined(typeof(SerializeField))) || typeof(Delegate).IsAssignableFrom(f.FieldType))) continue;
                     f.SetValue(dst, Remap(f.GetValue(src), map));
                 }
         }
@@ -424,8 +424,6 @@ namespace UnityEngine
             Guard(() => result = m.Invoke(mb, m.GetParameters().Length == 1 ? new[] { arg } : null));
             if (result is IEnumerator routine) StartCoroutine(mb, routine);
         }
-
-        internal static void CallByName(MonoBehaviour mb, string name, object arg) => Call(mb, name, arg);
 
         static void Guard(Action action)
         {
