@@ -50,7 +50,7 @@ public class PhoneTests
     }
 
     [Fact]
-    public void J14_TheRememberedStoreIsTriedFirst()
+    public void OpenSiteTriesTheRememberedStoreFirst()
     {
         OpenStore("Xiaomi", new() { "com.xiaomi.market", "com.huawei.appmarket" });
         Phone.Brand = "Huawei";
