@@ -157,7 +157,7 @@ public static class MenuScene
         var store = Panel("StorePanel", canvas);
         var coinsPage = Obj("CoinsPage", store);
         var noAdsPage = Obj("NoAdsPage", store, active: false);
-        var iap = Add<IAPController>(Obj("IAPController"), ("_coinsPanel", coinsPage), ("_noAdsPanel", noAdsPage));
+        var iap = Add<IAPController>(Obj("IAPController"), ("_storePanel", store), ("_coinsPanel", coinsPage), ("_noAdsPanel", noAdsPage));
         Button("BtnCoinsTab", store, iap, "CoinsPanel");
         Button("BtnNoAdsTab", store, iap, "NoAdsPanel");
         for (int p = 1; p <= 5; p++) Button("BtnCoinPack0" + p, coinsPage, purchaseFailed, "SetActive", true);
