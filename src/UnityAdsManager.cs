@@ -62,7 +62,7 @@ public class UnityAdsManager : MonoBehaviour
         }
         else if (type == "Interstitial")
         {
-            if (result == "Close" || result == "Failed")
+            if (result == "Close" || result == "Skipped" || result == "Failed")
             {
                 System.Action _close = _onClose;
                 _onClose = null;

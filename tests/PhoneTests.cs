@@ -7,9 +7,9 @@ using Xunit;
 // J14 (app store) and J15 (ads) through receiveObj, the phone stand-in and UnityAdsManager.
 public class PhoneTests
 {
-    static string OpenStore(string brand, List<string> apps, float seconds = 1f)
+    static string OpenStore(string brand, List<string> apps, float seconds = 1f, bool keepPrefs = false)
     {
-        Play.Fresh(1);
+        Play.Fresh(1, 1, keepPrefs);
         Phone.Brand = brand;
         Phone.InstalledApps = apps;
         var log = new StringWriter();
@@ -53,13 +53,10 @@ public class PhoneTests
     public void OpenSiteTriesTheRememberedStoreFirst()
     {
         OpenStore("Xiaomi", new() { "com.xiaomi.market", "com.huawei.appmarket" });
-        Phone.Brand = "Huawei";
-        var log = new StringWriter();
-        var console = Console.Out;
-        Console.SetOut(log);
-        try { MenuManager.Instance.OpenSite(""); Host.Run(0.1f); }
-        finally { Console.SetOut(console); }
-        Assert.Contains("Phone: opening com.xiaomi.market", log.ToString());
+        // A later launch on the same save, on a phone whose brand has its own store installed.
+        var log = OpenStore("Huawei", new() { "com.xiaomi.market", "com.huawei.appmarket" }, keepPrefs: true);
+        Assert.Contains("Phone: opening com.xiaomi.market", log);
+        Assert.DoesNotContain("Phone: opening com.huawei.appmarket", log);
     }
 
     static (int rewards, int fails) Rewarded(string ending)
@@ -81,9 +78,13 @@ public class PhoneTests
         Assert.False(receiveObj.Instance._panelAdLoading.activeSelf);
 
         int closed = 0;
-        UnityAdsManager.instance.ShowInterstitialAd(() => closed++);
-        Host.Run(0.1f);
-        Assert.Equal(1, closed);
+        foreach (var ending in new[] { "complete", "skip" })
+        {
+            Phone.NextAd = ending;
+            UnityAdsManager.instance.ShowInterstitialAd(() => closed++);
+            Host.Run(0.1f);
+        }
+        Assert.Equal(2, closed);
         Play.NoErrors();
     }
 
