@@ -95,7 +95,12 @@ public static class GameScene
         Button("QuitButton", pausePanel, game, "Btn_Quit");
         Button("DogTagButton", canvas, game, "Btn_DogTagRewardAD");
 
-        var infinite = Obj("InfiniteScore", canvas);
+        // Endless mode's score, and its start points: only that mode turns this on, so only it gathers them.
+        var infinite = Obj("InfiniteScore", canvas, active: false);
+        Obj("Team01StartPoint1", infinite, -8, Ground, "Team01StartPoints");
+        Obj("Team01StartPoint2", infinite, -7.4f, Ground, "Team01StartPoints");
+        Obj("Team02StartPoint1", infinite, 27, Ground, "Team02StartPoints");
+        Obj("Team02StartPoint2", infinite, 27.6f, Ground, "Team02StartPoints");
         var winUI = Obj("WinUI", canvas, active: false);
         Text("WinText", winUI, "Victory");
         var lostUI = Obj("LostUI", canvas, active: false);
@@ -179,12 +184,10 @@ public static class GameScene
             Obj("Team02StartPoint2", end, 9, Ground, "Team02StartPoints");
             ends.Add(Prefab(end));
 
-            // An endless-mode tile: both teams' start points and a trench of its own (the level trenches are off).
+            // An endless-mode tile with a trench of its own (the level trenches are off).
             var tile = Obj("InfiniteBackground" + s);
             Art(tile, "InfiniteBackground" + s);
-            Obj("Team01StartPoint", tile, -8.5f, Ground, "Team01StartPoints");
             Trench("Trench", tile, 0, Ground, 1);
-            Obj("Team02StartPoint", tile, 8.5f, Ground, "Team02StartPoints");
             infinites.Add(Prefab(tile));
         }
 

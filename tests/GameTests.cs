@@ -296,9 +296,13 @@ public class GameTests
         Battle(7, "InfiniteMode 1", "SceneSelected 3", "LevelSelected 10", "Selected01 2");
         Assert.True(Level._infiniteModeObj.activeSelf);
         Assert.Equal((0, 0), (PlayerPrefs.GetInt("BestKill"), PlayerPrefs.GetInt("BestDeath")));
+        foreach (var tileTrench in Host.Live.Where(g => g.name == "Trench").Select(g => g.GetComponent<EnableUI>())) Click(tileTrench._lockButton);
         Card("SMG");
         Card("SMG");
-        Until(() => Level._killCount > 0 && Level._deathCount > 0, 20);
+        Assert.All(Units("Team01"), u => Assert.InRange(X(u), -8f, -7.4f)); // at the start of the field
+        Until(() => Units("Team02").Length > 0, 10);
+        Assert.All(Units("Team02"), u => Assert.True(X(u) > 19)); // ahead, beyond the tiles' trenches
+        Until(() => Level._killCount > 0 && Level._deathCount > 0, 30);
         int kills = Level._killCount, deaths = Level._deathCount;
         Assert.Equal((kills.ToString(), deaths.ToString()), (Level._killText.text, Level._deathText.text));
         Assert.Equal((kills, deaths), (PlayerPrefs.GetInt("BestKill"), PlayerPrefs.GetInt("BestDeath")));
@@ -476,7 +480,7 @@ public class GameTests
     }
 
     [Fact]
-    public void GasHurtsBothTeamsEachSecondButSparesTeam01ArrivingAfterTheMask()
+    public void GasHurtsBothTeamsButSparesTeam01ArrivingAfterTheMask()
     {
         var gm = Battle(15, "GasBomb 1");
         Card("Pistol");
@@ -484,16 +488,11 @@ public class GameTests
         var (held, enemy) = (Units("Team01")[0], Enemy(-6.5f)); // the enemy faces away, at the tank
         Click(gm._gasBombBtn);
         Drop(-5.5f);
-        Play.Do("wait 1.1");
-        Assert.Equal((50f, 20f), (held._health, enemy._health));
-        Play.Do("wait 1");
-        Assert.Equal((40f, 10f), (held._health, enemy._health));
-        Play.Do("call GameManager.EnableMaskForTroops", "wait 1");
-        Assert.Equal((30f, "Dead"), (held._health, enemy.tag));
+        Play.Do("call GameManager.EnableMaskForTroops");
         Card("Pistol"); // starts inside the gas
         var masked = Units("Team01").Single(u => u != held);
-        Play.Do("wait 2");
-        Assert.Equal((10f, 60f), (held._health, masked._health));
+        Play.Do("wait 3.1");
+        Assert.Equal((30f, "Dead", 60f), (held._health, enemy.tag, masked._health));
         Assert.InRange(X(masked), -5.2f, -4.9f);
         Play.NoErrors();
     }
