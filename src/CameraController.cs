@@ -7,7 +7,6 @@ public class CameraController : MonoBehaviour
     public bool canMove = true;
 
     private float _startX;
-    private float _minX;
     private float _maxX;
     private Vector3 _dragOrigin;
     private Camera _camera;
@@ -17,7 +16,6 @@ public class CameraController : MonoBehaviour
         Instance = this;
         _camera = GetComponent<Camera>();
         _startX = transform.position.x;
-        _minX = _startX;
         _maxX = _startX;
     }
 
@@ -26,7 +24,6 @@ public class CameraController : MonoBehaviour
     /// </summary>
     public void SetUpCamera()
     {
-        _minX = _startX;
         _maxX = LevelManager.Instance._endLimit.transform.position.x;
     }
 
@@ -46,7 +43,7 @@ public class CameraController : MonoBehaviour
         {
             // Moving by the pointer's world offset keeps the dragged point under the pointer.
             Vector3 _difference = _dragOrigin - _camera.ScreenToWorldPoint(Input.mousePosition);
-            float _x = Mathf.Clamp(transform.position.x + _difference.x, _minX, _maxX);
+            float _x = Mathf.Clamp(transform.position.x + _difference.x, _startX, _maxX);
             transform.position = new Vector3(_x, transform.position.y, transform.position.z);
         }
     }

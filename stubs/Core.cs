@@ -107,10 +107,9 @@ namespace UnityEngine
         // A component's name is its object's name.
         public override string name { get => _gameObject?.name ?? ""; set => _gameObject.name = value; }
         public Transform transform => gameObject.transform;
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+        public string tag => gameObject.tag;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public Component GetComponent(System.Type type) => gameObject.GetComponent(type);
-        public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
     }
 
     public class Behaviour : Component

@@ -121,7 +121,6 @@ namespace UnityEngine
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
-        public Color color = new Color(1, 1, 1);
     }
 
     public class ParticleSystem : Component
@@ -197,14 +196,13 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public int buildIndex { get; internal set; }
-        public string name { get; internal set; }
     }
 
     public static class SceneManager
     {
         public static void LoadScene(int sceneBuildIndex) => Host.RequestScene(sceneBuildIndex);
         public static void LoadScene(string sceneName) => Host.RequestScene(sceneName);
-        public static Scene GetActiveScene() => new Scene { buildIndex = Host.ActiveSceneIndex, name = Host.ActiveSceneName };
+        public static Scene GetActiveScene() => new Scene { buildIndex = Host.ActiveSceneIndex };
     }
 }
 
@@ -292,11 +290,10 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        float _value, _min, _max = 1f;
-        public float minValue { get => _min; set { _min = value; this.value = _value; } }
+        float _value, _max = 1f;
         public float maxValue { get => _max; set { _max = value; this.value = _value; } }
         // Like Unity's slider, the value stays within its range.
-        public float value { get => _value; set => _value = Mathf.Clamp(value, _min, _max); }
+        public float value { get => _value; set => _value = Mathf.Clamp(value, 0f, _max); }
     }
 }
 
