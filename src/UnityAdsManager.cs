@@ -37,39 +37,23 @@ public class UnityAdsManager : MonoBehaviour
     /// </summary>
     public void OnKJADCallBack(string type, string result)
     {
-        if (type == "Reward")
+        if (type == "Reward" && (result == "VideoComplete" || result == "Skipped" || result == "Failed"))
         {
-            if (result == "VideoComplete")
+            System.Action _done = result == "VideoComplete" ? _onReward : _onFail;
+            _onReward = null;
+            _onFail = null;
+            if (_done != null)
             {
-                System.Action _reward = _onReward;
-                _onReward = null;
-                _onFail = null;
-                if (_reward != null)
-                {
-                    _reward();
-                }
-            }
-            else if (result == "Skipped" || result == "Failed")
-            {
-                System.Action _fail = _onFail;
-                _onReward = null;
-                _onFail = null;
-                if (_fail != null)
-                {
-                    _fail();
-                }
+                _done();
             }
         }
-        else if (type == "Interstitial")
+        else if (type == "Interstitial" && (result == "Close" || result == "Skipped" || result == "Failed"))
         {
-            if (result == "Close" || result == "Skipped" || result == "Failed")
+            System.Action _close = _onClose;
+            _onClose = null;
+            if (_close != null)
             {
-                System.Action _close = _onClose;
-                _onClose = null;
-                if (_close != null)
-                {
-                    _close();
-                }
+                _close();
             }
         }
     }
