@@ -95,19 +95,9 @@ public static class Commands
         if (method.ReturnType != typeof(void)) output.WriteLine(name + " = " + Describe(result));
     }
 
-    static object Argument(string text, Type type)
-    {
-        if (type == typeof(string)) return text;
-        if (type.IsEnum) return Enum.Parse(type, text);
-        if (text.Contains('.') && !char.IsDigit(text[0]) && text[0] != '-')
-        {
-            object value = Resolve(text);
-            if (value is GameObject go && typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
-            if (value is Component c && type == typeof(GameObject)) return c.gameObject;
-            return value;
-        }
-        return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
-    }
+    // A path (TYPE.MEMBER) names a live value; any other text is taken as the parameter's type, as the inspector would.
+    static object Argument(string text, Type type) =>
+        Layout.Convert(type != typeof(string) && text.Contains('.') && !char.IsDigit(text[0]) && text[0] != '-' ? Resolve(text) : text, type);
 
     // TYPE[N].MEMBER[.MEMBER...] from the Nth live component of TYPE, or a static member of TYPE.
     public static object Resolve(string path)

@@ -15,7 +15,6 @@ public static class GameScene
     const float Ground = -2.1f;
     const float Sky = 3.5f;
     const float Tile = 19f;
-    static readonly string[] Parts = { "Head", "Body", "Left_Hand", "Right_Hand", "Left_Leg", "Right_Leg" };
 
     public static void Build()
     {
@@ -221,13 +220,6 @@ public static class GameScene
             ("_multiplayerTimerTxt", Text("MultiplayerTimer", canvas)),
             ("WinUI", winUI), ("LostUI", lostUI), ("SettlementUI", settlement));
     }
-
-    static void Fill(object target, params (string field, object value)[] fields)
-    {
-        foreach (var (field, value) in fields) Set(target, field, value);
-    }
-
-    static SpriteRenderer Art(GameObject go, string sprite) => Add<SpriteRenderer>(go, ("sprite", Sprite(sprite)));
 
     static AudioSource Sound(string name, GameObject parent) => Obj(name, parent).AddComponent<AudioSource>();
 

@@ -18,11 +18,19 @@ public static class Layout
         return go;
     }
 
+    // The six body parts that SkinManager dresses.
+    public static readonly string[] Parts = { "Head", "Body", "Left_Hand", "Right_Hand", "Left_Leg", "Right_Leg" };
+
     public static T Add<T>(GameObject go, params (string field, object value)[] fields) where T : Component
     {
         var c = go.AddComponent<T>();
-        foreach (var (field, value) in fields) Set(c, field, value);
+        Fill(c, fields);
         return c;
+    }
+
+    public static void Fill(object target, params (string field, object value)[] fields)
+    {
+        foreach (var (field, value) in fields) Set(target, field, value);
     }
 
     // Sets a field or property by name, whatever its visibility, as the inspector does.
@@ -39,7 +47,7 @@ public static class Layout
         throw new ArgumentException(target.GetType().Name + " has no field " + field);
     }
 
-    static object Convert(object value, Type type)
+    public static object Convert(object value, Type type)
     {
         if (value == null || type.IsInstanceOfType(value)) return value;
         if (type.IsArray && value is System.Collections.IList list)
@@ -64,6 +72,8 @@ public static class Layout
     public static GameObject Prefab(GameObject go) => Host.MakePrefab(go);
 
     public static Sprite Sprite(string name) => new Sprite(name);
+
+    public static SpriteRenderer Art(GameObject go, string sprite) => Add<SpriteRenderer>(go, ("sprite", Sprite(sprite)));
 
     public static BoxCollider2D Box(GameObject go, float width, float height)
     {

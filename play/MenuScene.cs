@@ -44,10 +44,10 @@ public static class MenuScene
         Add<Gems>(gemsCounter, ("_gemsText", Text("Count", gemsCounter)));
 
         var preview = Obj("SoldierPreview", main);
-        var parts = new[] { "Head", "Body", "Left_Hand", "Right_Hand", "Left_Leg", "Right_Leg" }.Select(part =>
+        var parts = Parts.Select(part =>
         {
             var p = Obj(part, preview);
-            p.AddComponent<SpriteRenderer>().sprite = Sprite(part);
+            Art(p, part);
             return ((string, object))(part, p.AddComponent<SpriteResolver>());
         }).ToArray();
         Add<SkinManager>(preview, parts);
@@ -268,10 +268,5 @@ public static class MenuScene
         var b = Button(name, parent, target, method, arg);
         Add<SoundSystem>(b.gameObject);
         return b;
-    }
-
-    static void Fill(object target, params (string field, object value)[] fields)
-    {
-        foreach (var (field, value) in fields) Set(target, field, value);
     }
 }
