@@ -30,11 +30,7 @@ public class GameTests
     static EnableUI Trench(int n) => Level._trenches[n - 1].GetComponent<EnableUI>();
     static float X(Component c) => c.transform.position.x;
 
-    static void Click(Button b)
-    {
-        Assert.True(b.interactable && b.gameObject.activeInHierarchy, b.name + " is not clickable");
-        b.onClick.Invoke();
-    }
+    static void Click(Button b) => Play.Click(b);
     static Button Child(GameObject g, string name) => g.transform.Cast<Transform>().First(t => t.gameObject.name == name).GetComponent<Button>();
     static void Card(string unit) => Click(Named("Card" + unit + "(Clone)").GetComponent<Button>());
     static void Unlock(params int[] trenches) { foreach (var n in trenches) Click(Trench(n)._lockButton); }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using I2.Loc;
 using UnityEngine;
@@ -25,12 +24,7 @@ public class MenuTests
     static GameObject Find(string path) => Host.Live.First(g => ("/" + PathOf(g)).EndsWith("/" + path));
     static string PathOf(GameObject g) => g.transform.parent == null ? g.name : PathOf(g.transform.parent.gameObject) + "/" + g.name;
     static bool Open(string path) => Find(path).activeSelf;
-    static void Click(string path)
-    {
-        var b = Find(path).GetComponent<Button>();
-        Assert.True(b.interactable && b.gameObject.activeInHierarchy, path + " is not clickable");
-        b.onClick.Invoke();
-    }
+    static void Click(string path) => Play.Click(Find(path).GetComponent<Button>());
 
     static string Notice => PanelReward.Instance.txt_com.text;
     static bool NoticeShown => PanelReward.Instance._panelReward.transform.localScale == Vector3.one;
@@ -44,14 +38,6 @@ public class MenuTests
         for (int i = 0; i < 200 && Host.ActiveSceneIndex != index; i++) Host.Step();
         Assert.Equal(index, Host.ActiveSceneIndex);
         return Time.time - start;
-    }
-
-    static string Logged(Action action)
-    {
-        var (log, console) = (new StringWriter(), Console.Out);
-        Console.SetOut(log);
-        try { action(); } finally { Console.SetOut(console); }
-        return log.ToString();
     }
 
     [Fact]
@@ -70,7 +56,7 @@ public class MenuTests
         Play.Do("type MenuManager._setName 我是管理员", "click MenuManager._submitButton");
         Assert.Equal(("昵称包含敏感词，请重新填写", false, true), (Notice, PlayerPrefs.HasKey("NAME"), m._setNamePanel.activeSelf));
 
-        var log = Logged(() => Play.Do("type MenuManager._setName Ann", "click MenuManager._submitButton", "wait 0.1"));
+        var log = Play.Logged(() => Play.Do("type MenuManager._setName Ann", "click MenuManager._submitButton", "wait 0.1"));
         Assert.Equal(("Ann", 12, true), (PlayerPrefs.GetString("NAME"), Pref("AGE"), m._ageRestriction));
         Assert.Equal((false, true), (m._setNamePanel.activeSelf, m._tutorialPanel.activeSelf));
         Assert.Contains("Init$LoadComplete", log); // the ad SDK was started and answered

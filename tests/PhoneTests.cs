@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -12,18 +10,14 @@ public class PhoneTests
         Play.Fresh(1, 1, keepPrefs);
         Phone.Brand = brand;
         Phone.InstalledApps = apps;
-        var log = new StringWriter();
-        var console = Console.Out;
-        Console.SetOut(log);
-        try
+        var log = Play.Logged(() =>
         {
             Host.Run(0.1f); // receiveObj asks for the brand and app list at Start; the answer comes a frame later
             MenuManager.Instance.OpenSite("");
             Host.Run(seconds);
-        }
-        finally { Console.SetOut(console); }
+        });
         Play.NoErrors();
-        return log.ToString();
+        return log;
     }
 
     [Fact]

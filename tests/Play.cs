@@ -42,4 +42,20 @@ public static class Play
         Host.Live.SelectMany(g => g.GetComponents<T>()).ElementAt(index);
 
     public static void NoErrors() => Assert.Empty(Host.Exceptions);
+
+    // Presses a button as a player would: only a clickable one.
+    public static void Click(UnityEngine.UI.Button b)
+    {
+        Assert.True(b.interactable && b.gameObject.activeInHierarchy, b.name + " is not clickable");
+        b.onClick.Invoke();
+    }
+
+    // What an action printed.
+    public static string Logged(Action action)
+    {
+        var (log, console) = (new StringWriter(), Console.Out);
+        Console.SetOut(log);
+        try { action(); } finally { Console.SetOut(console); }
+        return log.ToString();
+    }
 }
