@@ -96,12 +96,12 @@ public class Projectile : MonoBehaviour
             {
                 if (collision.GetComponent<TroopAI>() != null)
                 {
-                    _enemy.gameObject.GetComponent<TroopAI>().Damage(_damage);
+                    collision.GetComponent<TroopAI>().Damage(_damage);
                     Destroy(this.gameObject);
                 }
                 else if (collision.GetComponent<DefenceBuildings>() != null)
                 {
-                    _enemy.gameObject.GetComponent<DefenceBuildings>().Damage(_damage);
+                    collision.GetComponent<DefenceBuildings>().Damage(_damage);
                     Destroy(this.gameObject);
                 }
             }
@@ -112,12 +112,12 @@ public class Projectile : MonoBehaviour
             {
                 if (collision.GetComponent<TroopAI>() != null)
                 {
-                    _enemy.gameObject.GetComponent<TroopAI>().Damage(_damage);
+                    collision.GetComponent<TroopAI>().Damage(_damage);
                     Destroy(this.gameObject);
                 }
                 else 
                 {
-                    _enemy.gameObject.GetComponent<VehicleController>().Damage(_damage);
+                    collision.GetComponent<VehicleController>().Damage(_damage);
                     Destroy(this.gameObject);
                 }
             }

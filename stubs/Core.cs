@@ -65,7 +65,9 @@ namespace UnityEngine
         }
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
-        public T GetComponent<T>() => _components.OfType<T>().FirstOrDefault();
+        // As in Unity, a destroyed object throws when asked for a component.
+        public T GetComponent<T>() => !_destroyed ? _components.OfType<T>().FirstOrDefault()
+            : throw new MissingReferenceException("The object of type 'GameObject' has been destroyed but you are still trying to access it.");
         public Component GetComponent(Type type) => _components.FirstOrDefault(type.IsInstanceOfType);
         public T[] GetComponents<T>() => _components.OfType<T>().ToArray();
         public T GetComponentInChildren<T>(bool includeInactive = false)
@@ -210,6 +212,8 @@ namespace UnityEngine
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
+
+    public sealed class MissingReferenceException : Exception { public MissingReferenceException(string message) : base(message) { } }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }

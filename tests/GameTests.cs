@@ -455,22 +455,25 @@ public class GameTests
     }
 
     [Fact]
-    public void ProjectileHitsWhatItWasFiredAtUnitOrBuildingAndGoesWithIt()
+    public void ProjectileHurtsWhatItHitsUnitOrBuildingAndGoesWithItsTarget()
     {
         Battle(14, "LevelSelected 10");
         var (near, far, gone) = (Enemy(22), Enemy(24), Enemy(28));
         var bunker = Level._defenceBuildings[0].GetComponent<DefenceBuildings>();
         Play.Do("wait 0.02");
-        Fire(Team01Shot, 20, far, 7);    // passes the nearer enemy on its way
+        Fire(Team01Shot, 20, far, 7);    // meets the nearer enemy on its way
         Fire(Team01Shot, 33, bunker, 7);
         Play.Do("wait 0.4");
-        Assert.Equal((30f, 23f, 143f), (near._health, far._health, bunker._health));
+        Assert.Equal((23f, 30f, 143f), (near._health, far._health, bunker._health));
         Assert.Equal(0, Host.Live.Count(g => g.tag == "Team01Projectile"));
 
         var shot = Fire(Team01Shot, 20, gone, 7);
         Play.Do("wait 0.02");
         UnityEngine.Object.Destroy(gone.gameObject);
-        Play.Do("wait 0.04");
+        Play.Do("wait 0.02");
+        near.transform.position = shot.transform.position; // walks into the shot whose target is gone
+        Play.Do("wait 0.02");
+        Assert.Equal(16f, near._health);
         Assert.False(shot);
         Play.NoErrors();
     }
