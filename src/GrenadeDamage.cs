@@ -16,6 +16,7 @@ public class GrenadeDamage : MonoBehaviour
         PlayerPrefs.SetInt("GrenadeBomb", GameManager.Instance._grenadeCount);
         GameManager.Instance.SetUpThrowableItems();
         StartCoroutine(Hide());
+        StartCoroutine(StartDamage());
     }
 
     void OnTriggerEnter2D(Collider2D collision)
@@ -24,7 +25,6 @@ public class GrenadeDamage : MonoBehaviour
         {
             _troops02.Add(collision.gameObject);
         }
-        StartCoroutine(StartDamage());
     }
 
     IEnumerator Hide()
@@ -42,6 +42,7 @@ public class GrenadeDamage : MonoBehaviour
 
     void ApplyDamage()
     {
+        _troops02.RemoveAll((GameObject troop) => { return troop == null; });
         foreach (GameObject troop in _troops02)
         {
             if (troop.GetComponent<TroopAI>() != null)

@@ -213,6 +213,17 @@ public class GameTests
         Assert.Equal("Dead", enemy.tag);
         Assert.Equal(0, Count("GrenadeBomb(Clone)"));
         Play.NoErrors();
+
+        // On a building and two enemies at once, one of them destroyed before the blast: the rest take it once.
+        Battle(5, "LevelSelected 10", "GrenadeBomb 1");
+        var bunker = Level._defenceBuildings[0].GetComponent<DefenceBuildings>();
+        var (gone, hit) = (Enemy(X(bunker)), Enemy(X(bunker)));
+        UnityEngine.Object.Instantiate(Crosshairs.Instance._grenadeBomb, bunker.transform.position, Quaternion.identity);
+        Play.Do("wait 0.1");
+        UnityEngine.Object.Destroy(gone.gameObject);
+        Play.Do("wait 1");
+        Assert.Equal((90f, "Dead", 0), (bunker._health, hit.tag, Count("GrenadeBomb(Clone)")));
+        Play.NoErrors();
     }
 
     [Fact]
