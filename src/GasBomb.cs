@@ -48,6 +48,8 @@ public class GasBomb : MonoBehaviour
 
     void ApplyDamage()
     {
+        _troops01.RemoveAll((GameObject troop) => { return troop == null; });
+        _troops02.RemoveAll((GameObject troop) => { return troop == null; });
         if (_troops01.Count != 0)
         {
             foreach (GameObject troop in _troops01)
@@ -63,7 +65,10 @@ public class GasBomb : MonoBehaviour
         {
             foreach (GameObject troop in _troops02)
             {
-                troop.GetComponent<TroopAI>().Damage(_damage);
+                if ( troop.GetComponent<TroopAI>() != null )
+                {
+                    troop.GetComponent<TroopAI>().Damage(_damage);
+                }
             }
         }
     }

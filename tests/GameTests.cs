@@ -215,14 +215,18 @@ public class GameTests
         Play.NoErrors();
 
         // On a building and two enemies at once, one of them destroyed before the blast: the rest take it once.
-        Battle(5, "LevelSelected 10", "GrenadeBomb 1");
-        var bunker = Level._defenceBuildings[0].GetComponent<DefenceBuildings>();
-        var (gone, hit) = (Enemy(X(bunker)), Enemy(X(bunker)));
+        // Gas on the other building and an enemy spares the building and goes on after the enemy is removed.
+        Battle(5, "LevelSelected 10", "GrenadeBomb 1", "GasBomb 1");
+        var (bunker, tower) = (Level._defenceBuildings[0].GetComponent<DefenceBuildings>(), Level._defenceBuildings[1].GetComponent<DefenceBuildings>());
+        var (gone, hit, gassed) = (Enemy(X(bunker)), Enemy(X(bunker)), Enemy(X(tower)));
         UnityEngine.Object.Instantiate(Crosshairs.Instance._grenadeBomb, bunker.transform.position, Quaternion.identity);
+        UnityEngine.Object.Instantiate(Crosshairs.Instance._gasBomb, tower.transform.position, Quaternion.identity);
         Play.Do("wait 0.1");
         UnityEngine.Object.Destroy(gone.gameObject);
         Play.Do("wait 1");
         Assert.Equal((90f, "Dead", 0), (bunker._health, hit.tag, Count("GrenadeBomb(Clone)")));
+        Play.Do("wait 5");
+        Assert.Equal((false, 150f), ((bool)gassed, tower._health));
         Play.NoErrors();
     }
 
