@@ -166,6 +166,10 @@ public class MissionDetails : MonoBehaviour
 
     public void Setup()
     {
+        foreach (Button level in _levelsButton)
+        {
+            level.interactable = false;
+        }
         if (_levelUnlocked >= 10)
         {
             _levelsImg[0].sprite = _unlocked[0];
