@@ -145,7 +145,7 @@ public class MenuManager : MonoBehaviour
     {
         int progressed= PlayerPrefs.GetInt("RankProgressed");
         string unlocked="\n解锁";   
-        if (_level == 2)
+        if (_level >= 2 && progressed < 2)
         {
             if (progressed!=2)
             {
@@ -157,7 +157,7 @@ public class MenuManager : MonoBehaviour
                 PlayerPrefs.SetInt("RankProgressed", 2);
             }
         }
-        else if (_level == 4)
+        else if (_level >= 4 && progressed < 4)
         {
             if (progressed != 4)
             {
@@ -169,7 +169,7 @@ public class MenuManager : MonoBehaviour
                 PlayerPrefs.SetInt("RankProgressed", 4);
             }
         }
-        else if (_level == 7)
+        else if (_level >= 7 && progressed < 7)
         {
             if (progressed != 7)
             {
@@ -181,7 +181,7 @@ public class MenuManager : MonoBehaviour
                 PlayerPrefs.SetInt("RankProgressed", 7);
             }
         }
-        else if (_level == 10)
+        else if (_level >= 10 && progressed < 10)
         {
             if (progressed != 10)
             {
@@ -193,7 +193,7 @@ public class MenuManager : MonoBehaviour
                 PlayerPrefs.SetInt("RankProgressed", 10);
             }
         }
-        else if (_level == 12)
+        else if (_level >= 12 && progressed < 12)
         {
             if (progressed != 12)
             {
@@ -205,7 +205,7 @@ public class MenuManager : MonoBehaviour
                 PlayerPrefs.SetInt("RankProgressed", 12);
             }
         }
-        else if (_level == 15)
+        else if (_level >= 15 && progressed < 15)
         {
             if (progressed != 15)
             {
@@ -217,7 +217,7 @@ public class MenuManager : MonoBehaviour
                 PlayerPrefs.SetInt("RankProgressed", 15);
             }
         }
-        else if (_level == 20)
+        else if (_level >= 20 && progressed < 20)
         {
             if (progressed != 20)
             {
@@ -229,7 +229,7 @@ public class MenuManager : MonoBehaviour
                 PlayerPrefs.SetInt("RankProgressed", 20);
             }
         }
-        else if (_level == 23)
+        else if (_level >= 23 && progressed < 23)
         {
             if (progressed != 23)
             {
@@ -241,7 +241,7 @@ public class MenuManager : MonoBehaviour
                 PlayerPrefs.SetInt("RankProgressed", 23);
             }
         }
-        else if (_level == 25)
+        else if (_level >= 25 && progressed < 25)
         {
             if (progressed != 25)
             {

@@ -116,6 +116,9 @@ public class MenuTests
         m.NewTroopUnlock();
         Assert.Equal(25, Pref("RankProgressed"));
         Play.NoErrors();
+
+        Menu("CurrentXp 0", "TargetXp 207", "Level 5", "RankProgressed 2"); // one match rose past rank 4
+        Assert.Equal((1, 4), (Pref("SMGLevel"), Pref("RankProgressed")));
     }
 
     [Fact]
