@@ -64,7 +64,7 @@ public class WheelSpin : MonoBehaviour
             transform.Rotate(0, 0, 22.5f);
         }
 
-        finalAngle = Mathf.RoundToInt(transform.eulerAngles.z);
+        finalAngle = Mathf.RoundToInt(transform.eulerAngles.z) % 360;
         // Prize slots are the multiples of 45 from 0 to 315. An angle matching none grants nothing
         // and leaves winText unchanged.
         switch (finalAngle)

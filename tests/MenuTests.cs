@@ -508,6 +508,13 @@ public class MenuTests
             seen.Add(angle);
         }
         Assert.Equal(new[] { 90, 135, 180, 225, 270, 315 }, seen.OrderBy(a => a));
+
+        // A wheel left a hair under a slot by float error: 135 more degrees reach the full turn, the 100-coin slot.
+        Launch(false, 1);
+        Play.Get<WheelSpin>().transform.rotation = Quaternion.Euler(0, 0, 224.999f);
+        Click("LuckyWheelPanel/BtnSpin");
+        Play.Do("wait 8");
+        Assert.Equal(("100个金币", 200), (Find("LuckyWheelPanel/WinText").GetComponent<Text>().text, Pref("Coins")));
         Play.NoErrors();
     }
 
