@@ -20,6 +20,7 @@ public class EnableUI : MonoBehaviour
     public int _trenchID;
 
     public float _waitTimerTrench = 1;
+    bool _charging;
     public Image _LockBtnImage;
     public Sprite _lockImage, _unlockImage;
     public GameObject _rangePlayer;
@@ -73,11 +74,11 @@ public class EnableUI : MonoBehaviour
     {
         if (_lock)
         {
-            _LockBtnImage.sprite = _unlockImage;
+            _LockBtnImage.sprite = _lockImage;
         }
         else if (!_lock)
         {
-            _LockBtnImage.sprite = _lockImage;
+            _LockBtnImage.sprite = _unlockImage;
         }
     }
 
@@ -195,8 +196,6 @@ public class EnableUI : MonoBehaviour
     private void Update()
     {
         UpdateTroopRemain();
-        // Reapplied every frame, so the sprite always follows LockStatus's mapping, overriding
-        // what LockButtonPressed set.
         LockStatus();
 
         if (_troops01.Count <= 0)
@@ -205,10 +204,10 @@ public class EnableUI : MonoBehaviour
         }
 
 
-        // A new delayed charge starts on every frame the count is at or above _waveLimit (default
-        // 5), not just once.
-        if (_troops02.Count >= _waveLimit)
+        // A delayed charge starts when the count is at or above _waveLimit (default 5), one at a time.
+        if (_troops02.Count >= _waveLimit && !_charging)
         {
+            _charging = true;
             StartCoroutine(startCourseTeam02());
         }
     }
@@ -217,6 +216,7 @@ public class EnableUI : MonoBehaviour
     {
         yield return new WaitForSeconds(_waitTimerTrench);
         Charge();
+        _charging = false;
     }
 
     /// <summary>

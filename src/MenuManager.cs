@@ -570,7 +570,6 @@ public class MenuManager : MonoBehaviour
     public void SetProfileName()
     {
         string name = _setName.text;
-        _playerName.text = name;
 
 
         if (Test.Instance.CheckName(name))
@@ -578,6 +577,7 @@ public class MenuManager : MonoBehaviour
             PanelReward.Instance.SetMsgInfo("温馨提示", "昵称包含敏感词，请重新填写", "确定", null);
             return;
         }
+        _playerName.text = name;
         PlayerPrefs.SetString("NAME", name);
         Debug.Log(name);
         Debug.Log(PlayerPrefs.GetString("NAME"));
@@ -1230,7 +1230,7 @@ public class MenuManager : MonoBehaviour
 
     public void PurchaseGasBomb()
     {
-        if (_totalCoin > _gasPurchaseAmmount)
+        if (_totalCoin >= _gasPurchaseAmmount)
         {
             if (_gasCount < _maxGasCount)
             {
@@ -1254,7 +1254,7 @@ public class MenuManager : MonoBehaviour
 
     public void PurchaseGrenadeBomb()
     {
-        if (_totalCoin > _grenadePurchaseAmmount)
+        if (_totalCoin >= _grenadePurchaseAmmount)
         {
             if (_grenadeCount < _maxGrenadeCount)
             {
@@ -1266,7 +1266,7 @@ public class MenuManager : MonoBehaviour
             }
             else
             {
-                _gasPurchaseAmmountTxt.text = "Max";
+                _grenadePurchaseAmmountTxt.text = "Max";
             }
         }
         else
@@ -1319,13 +1319,13 @@ public class MenuManager : MonoBehaviour
 
     public void SetUpThrowable()
     {
+        _gasPurchaseAmmountTxt.text = _gasPurchaseAmmount.ToString();
+        _grenadePurchaseAmmountTxt.text = _grenadePurchaseAmmount.ToString();
         SetUpGasBomb();
         SetUpGrenadeBomb();
 
         _gasBombCountTxt.text = _gasCount.ToString();
         _grenadeCountTxt.text = _grenadeCount.ToString();
-        _gasPurchaseAmmountTxt.text = _gasPurchaseAmmount.ToString();
-        _grenadePurchaseAmmountTxt.text = _grenadePurchaseAmmount.ToString();
     }
 
     void CloseTroopsPanel()

@@ -1076,11 +1076,11 @@ public class TroopsSpecs : MonoBehaviour
         _blackCarMaxHealth = 300;
         _blackCarMaxMoveSpeed = 5;
         _blackCarMaxBulletDamage = 20;
-        _blackCarMaxShootingSpeed = 0.8f;
-        _yellowCarMaxHealth = 300;
-        _yellowCarMaxMoveSpeed = 5;
-        _yellowCarMaxBulletDamage = 20;
-        _yellowCarMaxShootingSpeed = 0.8f;
+        _blackCarMaxShootingSpeed = 2;
+        _yellowCarMaxHealth = 200;
+        _yellowCarMaxMoveSpeed = 4;
+        _yellowCarMaxBulletDamage = 15;
+        _yellowCarMaxShootingSpeed = 1.2f;
 
 
         _pistolMaxHealth = 90;

@@ -568,7 +568,7 @@ public class TroopsUpdate : MonoBehaviour
             _updatePriceTxt.text=upgradeText +" \n'"+_updatePrice.ToString()+"'";
        }else if(_troop_Behaviour== Troop_Behaviour.ShotGun_Soldier&& TroopsSpecs.Instance._ShotGunLevel==0){
             _updatePriceTxt.text=upgradeText +" \n'"+_updatePrice.ToString()+"'";
-       }else if(_troop_Behaviour== Troop_Behaviour.SMG_Soldier&& TroopsSpecs.Instance._sMGLevel==5){
+       }else if(_troop_Behaviour== Troop_Behaviour.SMG_Soldier&& TroopsSpecs.Instance._sMGLevel==0){
             _updatePriceTxt.text=upgradeText +" \n'"+_updatePrice.ToString()+"'";
        }else if(_troop_Behaviour== Troop_Behaviour.Crossbow_Soldier&& TroopsSpecs.Instance._crossbowLevel==0){
             _updatePriceTxt.text=upgradeText +" \n'"+_updatePrice.ToString()+"'";

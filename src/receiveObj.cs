@@ -60,6 +60,10 @@ public class receiveObj : MonoBehaviour
         {
             Instance = this;
         }
+        else
+        {
+            Destroy(gameObject);
+        }
         DontDestroyOnLoad(gameObject);
     }
 
@@ -320,6 +324,7 @@ public class receiveObj : MonoBehaviour
         catch (System.Exception e)
         {
             Debug.Log("报错了：" + e.ToString());
+            WHADCallBack("Interstitial$Failed");
         }
     } 
 
@@ -335,6 +340,7 @@ public class receiveObj : MonoBehaviour
         catch (System.Exception e)
         {
             Debug.Log("报错了：" + e.ToString());
+            WHADCallBack("Reward$Failed");
         }
     }
 
