@@ -149,7 +149,7 @@ public class MenuManager : MonoBehaviour
         {
             if (progressed!=2)
             {
-                TroopsSpecs.Instance._ShotGunLevel++;
+                TroopsSpecs.Instance._ShotGunLevel = Mathf.Max(TroopsSpecs.Instance._ShotGunLevel, 1);
                 PlayerPrefs.SetInt("ShotGunLevel", TroopsSpecs.Instance._ShotGunLevel);
                 _troopUnlockedPanel.SetActive(true);
                 _unlockedTroopDescription.text = "猎枪兵"+ unlocked;
@@ -161,7 +161,7 @@ public class MenuManager : MonoBehaviour
         {
             if (progressed != 4)
             {
-                TroopsSpecs.Instance._sMGLevel++;
+                TroopsSpecs.Instance._sMGLevel = Mathf.Max(TroopsSpecs.Instance._sMGLevel, 1);
                 PlayerPrefs.SetInt("SMGLevel", TroopsSpecs.Instance._sMGLevel);
                 _troopUnlockedPanel.SetActive(true);
                 _unlockedTroopDescription.text = "冲锋兵"+ unlocked;
@@ -173,7 +173,7 @@ public class MenuManager : MonoBehaviour
         {
             if (progressed != 7)
             {
-                TroopsSpecs.Instance._crossbowLevel++;
+                TroopsSpecs.Instance._crossbowLevel = Mathf.Max(TroopsSpecs.Instance._crossbowLevel, 1);
                 PlayerPrefs.SetInt("CrossbowLevel", TroopsSpecs.Instance._crossbowLevel);
                 _troopUnlockedPanel.SetActive(true);
                 _unlockedTroopDescription.text = "弩手"+ unlocked;
@@ -185,7 +185,7 @@ public class MenuManager : MonoBehaviour
         {
             if (progressed != 10)
             {
-                TroopsSpecs.Instance._bazookaLevel++;
+                TroopsSpecs.Instance._bazookaLevel = Mathf.Max(TroopsSpecs.Instance._bazookaLevel, 1);
                 PlayerPrefs.SetInt("BazookaLevel", TroopsSpecs.Instance._bazookaLevel);
                 _troopUnlockedPanel.SetActive(true);
                 _unlockedTroopDescription.text = "火箭筒兵"+ unlocked;
@@ -197,7 +197,7 @@ public class MenuManager : MonoBehaviour
         {
             if (progressed != 12)
             {
-                TroopsSpecs.Instance._sniperLevel++;
+                TroopsSpecs.Instance._sniperLevel = Mathf.Max(TroopsSpecs.Instance._sniperLevel, 1);
                 PlayerPrefs.SetInt("SniperSoldier", TroopsSpecs.Instance._sniperLevel);
                 _troopUnlockedPanel.SetActive(true);
                 _unlockedTroopDescription.text = "狙击手"+ unlocked;
@@ -209,7 +209,7 @@ public class MenuManager : MonoBehaviour
         {
             if (progressed != 15)
             {
-                TroopsSpecs.Instance._taserLevel++;
+                TroopsSpecs.Instance._taserLevel = Mathf.Max(TroopsSpecs.Instance._taserLevel, 1);
                 PlayerPrefs.SetInt("TaserSoldier", TroopsSpecs.Instance._taserLevel);
                 _troopUnlockedPanel.SetActive(true);
                 _unlockedTroopDescription.text = "泰瑟枪兵"+ unlocked;
@@ -221,7 +221,7 @@ public class MenuManager : MonoBehaviour
         {
             if (progressed != 20)
             {
-                TroopsSpecs.Instance._flameLevel++;
+                TroopsSpecs.Instance._flameLevel = Mathf.Max(TroopsSpecs.Instance._flameLevel, 1);
                 PlayerPrefs.SetInt("FlameSoldier", TroopsSpecs.Instance._flameLevel);
                 _troopUnlockedPanel.SetActive(true);
                 _unlockedTroopDescription.text = "喷火兵"+ unlocked;
@@ -233,7 +233,7 @@ public class MenuManager : MonoBehaviour
         {
             if (progressed != 23)
             {
-                TroopsSpecs.Instance._jetLevel++;
+                TroopsSpecs.Instance._jetLevel = Mathf.Max(TroopsSpecs.Instance._jetLevel, 1);
                 PlayerPrefs.SetInt("JetPlane", TroopsSpecs.Instance._jetLevel);
                 _troopUnlockedPanel.SetActive(true);
                 _unlockedTroopDescription.text = "轰炸机"+ unlocked;
@@ -245,7 +245,7 @@ public class MenuManager : MonoBehaviour
         {
             if (progressed != 25)
             {
-                TroopsSpecs.Instance._jetShooterLevel++;
+                TroopsSpecs.Instance._jetShooterLevel = Mathf.Max(TroopsSpecs.Instance._jetShooterLevel, 1);
                 PlayerPrefs.SetInt("JetShooter", TroopsSpecs.Instance._jetShooterLevel);
                 _troopUnlockedPanel.SetActive(true);
                 _unlockedTroopDescription.text = "喷气机"+ unlocked;

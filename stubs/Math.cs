@@ -111,6 +111,7 @@ namespace UnityEngine
     {
         public static int RoundToInt(float f) => (int)Math.Round(f);
         public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
+        public static int Max(int a, int b) => Math.Max(a, b);
     }
 
     public static class Random

@@ -119,6 +119,8 @@ public class MenuTests
 
         Menu("CurrentXp 0", "TargetXp 207", "Level 5", "RankProgressed 2"); // one match rose past rank 4
         Assert.Equal((1, 4), (Pref("SMGLevel"), Pref("RankProgressed")));
+        Menu("CurrentXp 0", "TargetXp 207", "Level 5", "RankProgressed 2", "SMGLevel 5"); // already bought and maxed
+        Assert.Equal((5, 4), (Pref("SMGLevel"), Pref("RankProgressed")));
     }
 
     [Fact]
