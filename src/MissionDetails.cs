@@ -166,6 +166,7 @@ public class MissionDetails : MonoBehaviour
 
     public void Setup()
     {
+        PlayerPrefs.SetInt("LevelSelected", 1);
         foreach (Button level in _levelsButton)
         {
             level.interactable = false;

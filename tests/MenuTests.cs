@@ -138,7 +138,7 @@ public class MenuTests
         Click("MissionDetail03/Level03");
         Assert.Equal((3, "Level03Selected"), (Pref("LevelSelected"), details._levelsImg[2].sprite.name));
         details.Scene01Open(); // the same panel on a scene with fewer levels unlocked
-        Assert.Equal(1, details._levelsButton.Count(b => b.interactable));
+        Assert.Equal((1, 1), (details._levelsButton.Count(b => b.interactable), Pref("LevelSelected")));
         Click("MissionDetail03/BtnPlay");
         Play.NoErrors();
         Assert.InRange(UntilScene(2), 0.95f, 1.1f); // after the fade
