@@ -64,21 +64,21 @@ public class Projectile : MonoBehaviour
         {
             if (_enemy.GetComponent<TroopAI>() != null)
             {
-                if (_enemy.GetComponent<TroopAI>()._health < 0)
+                if (_enemy.GetComponent<TroopAI>()._health <= 0)
                 {
                     Destroy(this.gameObject);
                 }
             }
             else if (_enemy.GetComponent<VehicleController>() != null)
             {
-                if (_enemy.GetComponent<VehicleController>()._health < 0)
+                if (_enemy.GetComponent<VehicleController>()._health <= 0)
                 {
                     Destroy(this.gameObject);
                 }
             }
             else if (_enemy.GetComponent<DefenceBuildings>() != null)
             {
-                if (_enemy.GetComponent<DefenceBuildings>()._health < 0)
+                if (_enemy.GetComponent<DefenceBuildings>()._health <= 0)
                 {
                     Destroy(this.gameObject);
                 }

@@ -490,6 +490,12 @@ public class GameTests
         Play.Do("wait 0.02");
         Assert.Equal(16f, near._health);
         Assert.False(shot);
+
+        // A building brought to exactly zero: the shot still on its way to it goes too.
+        Fire(Team01Shot, 33, bunker, 143);
+        shot = Fire(Team01Shot, 31, bunker, 7);
+        Play.Do("wait 1");
+        Assert.Equal(("Dead", false), (bunker.tag, (bool)shot));
         Play.NoErrors();
     }
 
