@@ -1269,7 +1269,10 @@ public class LevelManager : MonoBehaviour
 		GameManager.Instance.SetXp();
 
 		//Wins
-		Win.Instance.LevelComplete();
+		if (_gameMode == 0)
+		{
+			Win.Instance.LevelComplete();
+		}
 	}
 
 	public void Btn_Next()
@@ -1298,7 +1301,10 @@ public class LevelManager : MonoBehaviour
 		GameManager.Instance.SetXp();
 
 		//Wins
-		Win.Instance.LevelComplete();
+		if (_gameMode == 0)
+		{
+			Win.Instance.LevelComplete();
+		}
 
 		if (_levelIndex == 10)
 		{

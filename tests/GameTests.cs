@@ -352,6 +352,16 @@ public class GameTests
         Assert.Single(Units("Team01"));
         Assert.NotEmpty(Units("Team02"));
         Play.NoErrors();
+
+        // A bot match won leaves the campaign's progress as it was.
+        Battle(8, "InfiniteMode 2", "Selected01 5", "LevelUnlocked0 7");
+        Click(Child(Named("MultiplayerMatchmaking(Clone)"), "PlayBotButton"));
+        Card("Sniper");
+        Unlock(1, 2, 3, 4, 5);
+        Until(() => Time.timeScale == 0, 40);
+        Play.Do("call LevelManager.Btn_Quit");
+        Assert.Equal(7, PlayerPrefs.GetInt("LevelUnlocked0"));
+        Play.NoErrors();
     }
 
     [Fact]
