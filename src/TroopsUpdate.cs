@@ -1023,7 +1023,7 @@ private void Searcher(List<GameObject> list, GameObject root) {
          MenuManager.Instance.CheckGemsCount(100,()=>
          {
             PanelReward.Instance.SetMsgInfo("解锁成功", "成功解锁全部卡槽", "确定", null);
-             PlayerPrefs.SetInt("DeckLimit", (_deckLimit+3));
+             PlayerPrefs.SetInt("DeckLimit", 6);
             _deckLimit=PlayerPrefs.GetInt("DeckLimit");
             CheckDeckLimit();
          },()=>

@@ -252,7 +252,7 @@ public class MenuTests
         Click("TroopsPanel/BtnDeck");
         Assert.Equal(new[] { "ShotGun(Clone)", "CrossBow(Clone)", "Bazooka(Clone)", "Sniper(Clone)" }, Cards);
         Click("DeckPanel/BtnUnlockAllDeck");
-        Assert.Equal((8, 50), (Pref("DeckLimit"), Pref("Gems")));
+        Assert.Equal((6, 50), (Pref("DeckLimit"), Pref("Gems"))); // all six, not three more
         Assert.All(t._lockedDeckIcon, i => Assert.False(i.activeSelf));
         Click("DeckPanel/BtnUnlockAllDeck");
         Assert.Equal(("您已解锁所有卡槽，无需重复解锁", 50), (Notice, Pref("Gems")));
