@@ -239,8 +239,7 @@ public class Crosshairs : MonoBehaviour
     /// </summary>
     public void UpdateCrosshair()
     {
-        // Input.mousePosition.z is always 0.
-        target = GetComponent<Camera>().ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z));
+        target = GetComponent<Camera>().ScreenToWorldPoint(Input.mousePosition);
         
        
         // Captured before moving, so out-of-band frames keep the old height while x still tracks

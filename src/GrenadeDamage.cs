@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class GrenadeDamage : MonoBehaviour
 {
-    public System.Collections.Generic.List<GameObject> _troops02;
+    public List<GameObject> _troops02;
     public float _damage;
     public float _timer;
     SpriteRenderer _grenadeSprite;

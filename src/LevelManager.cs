@@ -225,7 +225,7 @@ public class LevelManager : MonoBehaviour
 
 	public void SpawnTiles()
 	{
-		GameObject tile = Instantiate(_infiniteBackground[_sceneIndex], transform.right * zSpawn, transform.rotation) as GameObject;
+		Instantiate(_infiniteBackground[_sceneIndex], transform.right * zSpawn, transform.rotation);
 
 		_ending.transform.position = _ending.transform.right * (zSpawn + 15);
 

@@ -27,11 +27,9 @@ public class SpawnWaves : MonoBehaviour
     void Start() {
         // EnemyUnlocked takes priority. If neither key exists, GetInt returns 0.
         if (PlayerPrefs.HasKey("EnemyUnlocked")) {
-            var value = PlayerPrefs.GetInt("EnemyUnlocked");
-            _unlockedTroops = value;
+            _unlockedTroops = PlayerPrefs.GetInt("EnemyUnlocked");
         } else {
-            var value = PlayerPrefs.GetInt("UnlockedTroopsCount");
-            _unlockedTroops = value;
+            _unlockedTroops = PlayerPrefs.GetInt("UnlockedTroopsCount");
         }
 
     }

@@ -42,8 +42,7 @@ public class Test : MonoBehaviour
         HashSet<string> keyWordSet = new HashSet<string>();
         if (strings != null) {
             foreach (var s in strings) {
-                var string_b = s;
-                keyWordSet.Add(string_b);
+                keyWordSet.Add(s);
             }
         }
         return keyWordSet;
@@ -86,7 +85,6 @@ public class Test : MonoBehaviour
 
     }
     public bool GetBadWord(string txt, int matchType, Dictionary<object, object> wordMap) {
-        char[] chars = txt.ToCharArray();
         for (int i = 0; i < txt.Length; i++) {
             int length = CheckBadWord(txt, i, matchType, wordMap);//判断是否包含敏感字符
             if (length > 0) {
@@ -104,7 +102,7 @@ public class Test : MonoBehaviour
         bool flag = false;//敏感词结束标识位
         int matchFlag = 0;
         char word = '0';
-        Dictionary<object, object> map = (Dictionary<object, object>)wordMap;
+        Dictionary<object, object> map = wordMap;
         char[] chars = txt.ToCharArray();
         for (int i = beginIndex; i < chars.Length; i++) {
             word = chars[i];

@@ -197,7 +197,7 @@ public class TroopsUpdate : MonoBehaviour
         MenuManager.Instance.CheckCoinsCount(1888,()=>
         {
             PanelReward.Instance.SetMsgInfo("解锁成功", "已解锁所有单位战机", "确定", null);
-            _allTroopsPurchased=true;;
+            _allTroopsPurchased=true;
             _allJetPurchased=true;
             PlayerPrefs.SetInt("AllTroopsUnlocked", 1);
             PlayerPrefs.SetInt("AllJetUnlocked", 1);

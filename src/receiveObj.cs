@@ -315,7 +315,7 @@ public class receiveObj : MonoBehaviour
     {
         try
         {
-            _panelAdLoading.gameObject.SetActive(true);
+            _panelAdLoading.SetActive(true);
             // A fresh bridge object is created for each call and replaces the one the store scan
             // uses. The loading panel stays up until WHADCallBack hides it.
             androidJavaObject = new AndroidJavaObject("com.unity3d.player.UnityCall");
@@ -333,7 +333,7 @@ public class receiveObj : MonoBehaviour
     {
         try
         {
-            _panelAdLoading.gameObject.SetActive(true);
+            _panelAdLoading.SetActive(true);
             androidJavaObject = new AndroidJavaObject("com.unity3d.player.UnityCall");
             androidJavaObject.Call("ShowRewardVideoAd");
         }
@@ -365,31 +365,27 @@ public class receiveObj : MonoBehaviour
         string[] entries = msg.Split('$');
         string ADType = entries[0];
         string ADResult = entries[1];
-        if (entries.Length == 3)
-        {
-            string interstitialType = entries[2];
-        }
         // Show or Failed clears LastFinish so an earlier completion cannot count for the next ad.
         if(ADResult == "Show" || ADResult == "Failed")
         {
-            _panelAdLoading.gameObject.SetActive(false);
+            _panelAdLoading.SetActive(false);
 
             LastFinish = "";
         }
         if(ADResult == "LoadComplete")
         {
-            _panelAdLoading.gameObject.SetActive(false);
+            _panelAdLoading.SetActive(false);
         }
         if(ADResult == "VideoComplete")
         {
             LastFinish = ADResult;
-            _panelAdLoading.gameObject.SetActive(false);
+            _panelAdLoading.SetActive(false);
         }
         // A Close with no VideoComplete before it is passed on as "Skipped"; after a completed
         // video, Close goes through unchanged.
         if(ADResult == "Close" && LastFinish != "VideoComplete")
         {
-            _panelAdLoading.gameObject.SetActive(false);
+            _panelAdLoading.SetActive(false);
             ADResult = "Skipped";
             LastFinish = "";
         }

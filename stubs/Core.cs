@@ -38,7 +38,6 @@ namespace UnityEngine
         internal bool _activeSelf = true, _dontDestroy, _asset;
         public string tag { get; set; } = "Untagged";
         public Transform transform { get; }
-        public GameObject gameObject => this;
         public bool activeSelf => _activeSelf;
         public bool activeInHierarchy => _activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
