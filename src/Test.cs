@@ -55,7 +55,7 @@ public class Test : MonoBehaviour
     private Dictionary<object, object> AddBadWordToHashMap(HashSet<string> keyWordSet) {
         Dictionary<object, object> wordMap = new Dictionary<object, object>(keyWordSet.Count);
         Dictionary<object, object> map = null;
-        Dictionary<object, object> newWorMap = null;
+        Dictionary<object, object> newWordMap = null;
         foreach (string key in keyWordSet) {
             map = wordMap;
             char[] chars = key.ToCharArray();
@@ -64,10 +64,10 @@ public class Test : MonoBehaviour
                 if (map.ContainsKey(keyChar.ToString())) {//包含敏感字的key 则获取map继续循环，不包含则把敏感字添加到map中
                     map = (Dictionary<object, object>)map[keyChar.ToString()];
                 } else {
-                    newWorMap = new Dictionary<object, object>();
-                    newWorMap.Add("isEnd", "0");
-                    map.Add(keyChar.ToString(), newWorMap);
-                    map = newWorMap;
+                    newWordMap = new Dictionary<object, object>();
+                    newWordMap.Add("isEnd", "0");
+                    map.Add(keyChar.ToString(), newWordMap);
+                    map = newWordMap;
                 }
                 // Only the last character of a word is marked as an end. Longer words passing
                 // through later reuse the node and keep its "1".
@@ -100,7 +100,7 @@ public class Test : MonoBehaviour
     /// </summary>
     private int CheckBadWord(string txt, int beginIndex, int matchType, Dictionary<object, object> wordMap) {
         bool flag = false;//敏感词结束标识位
-        int matchFlag = 0;
+        int matchLength = 0;
         char word = '0';
         Dictionary<object, object> map = wordMap;
         char[] chars = txt.ToCharArray();
@@ -111,10 +111,10 @@ public class Test : MonoBehaviour
                 break;
             }
             map = (Dictionary<object, object>)map[word.ToString()];
-            matchFlag++;
+            matchLength++;
             if (map.ContainsKey("isEnd")) {
-                string value_ = (string)map["isEnd"];
-                if ("1".Equals(value_)) {
+                string isEnd = (string)map["isEnd"];
+                if ("1".Equals(isEnd)) {
                     flag = true;
                     //匹配规则为最小匹配，则直接跳出循环
                     if (1 == matchType) {
@@ -125,9 +125,9 @@ public class Test : MonoBehaviour
             }
         }
         if (!flag) {
-            matchFlag = 0;
+            matchLength = 0;
         }
-        return matchFlag;
+        return matchLength;
 
     }
 }

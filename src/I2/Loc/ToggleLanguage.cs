@@ -7,9 +7,9 @@ namespace I2.Loc
     {
         void Start()
         {
-            Invoke("test", 3);
+            Invoke("NextLanguage", 3);
         }
-        void test()
+        void NextLanguage()
         {
             List<string> languages = LocalizationManager.GetAllLanguages(true);
             // An unknown current language gives index 0. Otherwise the index wraps, so index 2 of
@@ -22,7 +22,7 @@ namespace I2.Loc
             LocalizationManager.CurrentLanguage = languages[languageIdx];
 
             // Repeats every 3 seconds.
-            Invoke("test", 3);
+            Invoke("NextLanguage", 3);
         }
     }
 }
