@@ -283,87 +283,87 @@ public class GameManager : MonoBehaviour
         {
             GameObject _button1 = Instantiate(_AllTroopsButton[_selectedTroopsID[0]], _buttonSpawnPoint.transform.position, Quaternion.identity);
             _button1.transform.SetParent(_buttonSpawnPoint.transform);
-            _button1.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+            _button1.GetComponent<RectTransform>().localScale = Vector3.one;
             GameObject _button2 = Instantiate(_AllTroopsButton[_selectedTroopsID[1]], _buttonSpawnPoint.transform.position, Quaternion.identity);
             _button2.transform.SetParent(_buttonSpawnPoint.transform);
-            _button2.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+            _button2.GetComponent<RectTransform>().localScale = Vector3.one;
             GameObject _button3 = Instantiate(_AllTroopsButton[_selectedTroopsID[2]], _buttonSpawnPoint.transform.position, Quaternion.identity);
             _button3.transform.SetParent(_buttonSpawnPoint.transform);
-            _button3.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+            _button3.GetComponent<RectTransform>().localScale = Vector3.one;
             GameObject _button4 = Instantiate(_AllTroopsButton[_selectedTroopsID[3]], _buttonSpawnPoint.transform.position, Quaternion.identity);
             _button4.transform.SetParent(_buttonSpawnPoint.transform);
-            _button4.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+            _button4.GetComponent<RectTransform>().localScale = Vector3.one;
             GameObject _button5 = Instantiate(_AllTroopsButton[_selectedTroopsID[4]], _buttonSpawnPoint.transform.position, Quaternion.identity);
             _button5.transform.SetParent(_buttonSpawnPoint.transform);
-            _button5.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+            _button5.GetComponent<RectTransform>().localScale = Vector3.one;
             GameObject _button6 = Instantiate(_AllTroopsButton[_selectedTroopsID[5]], _buttonSpawnPoint.transform.position, Quaternion.identity);
             _button6.transform.SetParent(_buttonSpawnPoint.transform);
-            _button6.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+            _button6.GetComponent<RectTransform>().localScale = Vector3.one;
         }
 
         else if (PlayerPrefs.HasKey("Selected05"))
         {
             GameObject _button1 = Instantiate(_AllTroopsButton[_selectedTroopsID[0]], _buttonSpawnPoint.transform.position, Quaternion.identity);
             _button1.transform.SetParent(_buttonSpawnPoint.transform);
-            _button1.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+            _button1.GetComponent<RectTransform>().localScale = Vector3.one;
             GameObject _button2 = Instantiate(_AllTroopsButton[_selectedTroopsID[1]], _buttonSpawnPoint.transform.position, Quaternion.identity);
             _button2.transform.SetParent(_buttonSpawnPoint.transform);
-            _button2.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+            _button2.GetComponent<RectTransform>().localScale = Vector3.one;
             GameObject _button3 = Instantiate(_AllTroopsButton[_selectedTroopsID[2]], _buttonSpawnPoint.transform.position, Quaternion.identity);
             _button3.transform.SetParent(_buttonSpawnPoint.transform);
-            _button3.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+            _button3.GetComponent<RectTransform>().localScale = Vector3.one;
             GameObject _button4 = Instantiate(_AllTroopsButton[_selectedTroopsID[3]], _buttonSpawnPoint.transform.position, Quaternion.identity);
             _button4.transform.SetParent(_buttonSpawnPoint.transform);
-            _button4.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+            _button4.GetComponent<RectTransform>().localScale = Vector3.one;
             GameObject _button5 = Instantiate(_AllTroopsButton[_selectedTroopsID[4]], _buttonSpawnPoint.transform.position, Quaternion.identity);
             _button5.transform.SetParent(_buttonSpawnPoint.transform);
-            _button5.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+            _button5.GetComponent<RectTransform>().localScale = Vector3.one;
         }
 
         else if (PlayerPrefs.HasKey("Selected04"))
         {
             GameObject _button1 = Instantiate(_AllTroopsButton[_selectedTroopsID[0]], _buttonSpawnPoint.transform.position, Quaternion.identity);
             _button1.transform.SetParent(_buttonSpawnPoint.transform);
-            _button1.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+            _button1.GetComponent<RectTransform>().localScale = Vector3.one;
             GameObject _button2 = Instantiate(_AllTroopsButton[_selectedTroopsID[1]], _buttonSpawnPoint.transform.position, Quaternion.identity);
             _button2.transform.SetParent(_buttonSpawnPoint.transform);
-            _button2.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+            _button2.GetComponent<RectTransform>().localScale = Vector3.one;
             GameObject _button3 = Instantiate(_AllTroopsButton[_selectedTroopsID[2]], _buttonSpawnPoint.transform.position, Quaternion.identity);
             _button3.transform.SetParent(_buttonSpawnPoint.transform);
-            _button3.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+            _button3.GetComponent<RectTransform>().localScale = Vector3.one;
             GameObject _button4 = Instantiate(_AllTroopsButton[_selectedTroopsID[3]], _buttonSpawnPoint.transform.position, Quaternion.identity);
             _button4.transform.SetParent(_buttonSpawnPoint.transform);
-            _button4.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+            _button4.GetComponent<RectTransform>().localScale = Vector3.one;
         }
 
         else if (PlayerPrefs.HasKey("Selected03"))
         {
             GameObject _button1 = Instantiate(_AllTroopsButton[_selectedTroopsID[0]], _buttonSpawnPoint.transform.position, Quaternion.identity);
             _button1.transform.SetParent(_buttonSpawnPoint.transform);
-            _button1.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+            _button1.GetComponent<RectTransform>().localScale = Vector3.one;
             GameObject _button2 = Instantiate(_AllTroopsButton[_selectedTroopsID[1]], _buttonSpawnPoint.transform.position, Quaternion.identity);
             _button2.transform.SetParent(_buttonSpawnPoint.transform);
-            _button2.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+            _button2.GetComponent<RectTransform>().localScale = Vector3.one;
             GameObject _button3 = Instantiate(_AllTroopsButton[_selectedTroopsID[2]], _buttonSpawnPoint.transform.position, Quaternion.identity);
             _button3.transform.SetParent(_buttonSpawnPoint.transform);
-            _button3.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+            _button3.GetComponent<RectTransform>().localScale = Vector3.one;
         }
 
         else if (PlayerPrefs.HasKey("Selected02"))
         {
             GameObject _button1 = Instantiate(_AllTroopsButton[_selectedTroopsID[0]], _buttonSpawnPoint.transform.position, Quaternion.identity);
             _button1.transform.SetParent(_buttonSpawnPoint.transform);
-            _button1.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+            _button1.GetComponent<RectTransform>().localScale = Vector3.one;
             GameObject _button2 = Instantiate(_AllTroopsButton[_selectedTroopsID[1]], _buttonSpawnPoint.transform.position, Quaternion.identity);
             _button2.transform.SetParent(_buttonSpawnPoint.transform);
-            _button2.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+            _button2.GetComponent<RectTransform>().localScale = Vector3.one;
         }
 
         else if (PlayerPrefs.HasKey("Selected01"))
         {
             GameObject _button1 = Instantiate(_AllTroopsButton[_selectedTroopsID[0]], _buttonSpawnPoint.transform.position, Quaternion.identity);
             _button1.transform.SetParent(_buttonSpawnPoint.transform);
-            _button1.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+            _button1.GetComponent<RectTransform>().localScale = Vector3.one;
         }
     }
 

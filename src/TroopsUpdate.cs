@@ -262,73 +262,73 @@ public class TroopsUpdate : MonoBehaviour
         if(PlayerPrefs.HasKey("Selected06")){
             GameObject soldier1 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[0])], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier1.transform.SetParent(_contentForSelectedTroops.transform);
-            soldier1.GetComponent<RectTransform>().localScale=new Vector3(1f,1f,1f);
+            soldier1.GetComponent<RectTransform>().localScale=Vector3.one;
             GameObject soldier2 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[1])], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier2.transform.SetParent(_contentForSelectedTroops.transform);
-            soldier2.GetComponent<RectTransform>().localScale=new Vector3(1f,1f,1f);
+            soldier2.GetComponent<RectTransform>().localScale=Vector3.one;
             GameObject soldier3 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[2])], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier3.transform.SetParent(_contentForSelectedTroops.transform);
-            soldier3.GetComponent<RectTransform>().localScale=new Vector3(1f,1f,1f);
+            soldier3.GetComponent<RectTransform>().localScale=Vector3.one;
             GameObject soldier4 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[3])], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier4.transform.SetParent(_contentForSelectedTroops.transform);
-            soldier4.GetComponent<RectTransform>().localScale=new Vector3(1f,1f,1f);
+            soldier4.GetComponent<RectTransform>().localScale=Vector3.one;
             GameObject soldier5 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[4])], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier5.transform.SetParent(_contentForSelectedTroops.transform);
-            soldier5.GetComponent<RectTransform>().localScale=new Vector3(1f,1f,1f);
+            soldier5.GetComponent<RectTransform>().localScale=Vector3.one;
             GameObject soldier6 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[5])], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier6.transform.SetParent(_contentForSelectedTroops.transform);
-            soldier6.GetComponent<RectTransform>().localScale=new Vector3(1f,1f,1f);
+            soldier6.GetComponent<RectTransform>().localScale=Vector3.one;
 
         }else if(PlayerPrefs.HasKey("Selected05")){
             GameObject soldier1 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[0])], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier1.transform.SetParent(_contentForSelectedTroops.transform);
-            soldier1.GetComponent<RectTransform>().localScale=new Vector3(1f,1f,1f);
+            soldier1.GetComponent<RectTransform>().localScale=Vector3.one;
             GameObject soldier2 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[1])], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier2.transform.SetParent(_contentForSelectedTroops.transform);
-            soldier2.GetComponent<RectTransform>().localScale=new Vector3(1f,1f,1f);
+            soldier2.GetComponent<RectTransform>().localScale=Vector3.one;
             GameObject soldier3 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[2])], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier3.transform.SetParent(_contentForSelectedTroops.transform);
-            soldier3.GetComponent<RectTransform>().localScale=new Vector3(1f,1f,1f);
+            soldier3.GetComponent<RectTransform>().localScale=Vector3.one;
             GameObject soldier4 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[3])], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier4.transform.SetParent(_contentForSelectedTroops.transform);
-            soldier4.GetComponent<RectTransform>().localScale=new Vector3(1f,1f,1f);
+            soldier4.GetComponent<RectTransform>().localScale=Vector3.one;
             GameObject soldier5 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[4])], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier5.transform.SetParent(_contentForSelectedTroops.transform);
-            soldier5.GetComponent<RectTransform>().localScale=new Vector3(1f,1f,1f);
+            soldier5.GetComponent<RectTransform>().localScale=Vector3.one;
         }else if(PlayerPrefs.HasKey("Selected04")){
             GameObject soldier1 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[0])], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier1.transform.SetParent(_contentForSelectedTroops.transform);
-            soldier1.GetComponent<RectTransform>().localScale=new Vector3(1f,1f,1f);
+            soldier1.GetComponent<RectTransform>().localScale=Vector3.one;
             GameObject soldier2 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[1])], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier2.transform.SetParent(_contentForSelectedTroops.transform);
-            soldier2.GetComponent<RectTransform>().localScale=new Vector3(1f,1f,1f);
+            soldier2.GetComponent<RectTransform>().localScale=Vector3.one;
             GameObject soldier3 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[2])], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier3.transform.SetParent(_contentForSelectedTroops.transform);
-            soldier3.GetComponent<RectTransform>().localScale=new Vector3(1f,1f,1f);
+            soldier3.GetComponent<RectTransform>().localScale=Vector3.one;
             GameObject soldier4 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[3])], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier4.transform.SetParent(_contentForSelectedTroops.transform);
-            soldier4.GetComponent<RectTransform>().localScale=new Vector3(1f,1f,1f);
+            soldier4.GetComponent<RectTransform>().localScale=Vector3.one;
         }else if(PlayerPrefs.HasKey("Selected03")){
             GameObject soldier1 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[0])], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier1.transform.SetParent(_contentForSelectedTroops.transform);
-            soldier1.GetComponent<RectTransform>().localScale=new Vector3(1f,1f,1f);
+            soldier1.GetComponent<RectTransform>().localScale=Vector3.one;
             GameObject soldier2 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[1])], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier2.transform.SetParent(_contentForSelectedTroops.transform);
-            soldier2.GetComponent<RectTransform>().localScale=new Vector3(1f,1f,1f);
+            soldier2.GetComponent<RectTransform>().localScale=Vector3.one;
             GameObject soldier3 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[2])], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier3.transform.SetParent(_contentForSelectedTroops.transform);
-            soldier3.GetComponent<RectTransform>().localScale=new Vector3(1f,1f,1f);
+            soldier3.GetComponent<RectTransform>().localScale=Vector3.one;
         }else if(PlayerPrefs.HasKey("Selected02")){
             GameObject soldier1 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[0])], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier1.transform.SetParent(_contentForSelectedTroops.transform);
-            soldier1.GetComponent<RectTransform>().localScale=new Vector3(1f,1f,1f);
+            soldier1.GetComponent<RectTransform>().localScale=Vector3.one;
             GameObject soldier2 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[1])], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier2.transform.SetParent(_contentForSelectedTroops.transform);
-            soldier2.GetComponent<RectTransform>().localScale=new Vector3(1f,1f,1f);
+            soldier2.GetComponent<RectTransform>().localScale=Vector3.one;
         }else if(PlayerPrefs.HasKey("Selected01")){
             GameObject soldier1 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[0])], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier1.transform.SetParent(_contentForSelectedTroops.transform);
-            soldier1.GetComponent<RectTransform>().localScale=new Vector3(1f,1f,1f);
+            soldier1.GetComponent<RectTransform>().localScale=Vector3.one;
         }else if(!PlayerPrefs.HasKey("Selected01")){
             Debug.Log("NOONE");
         }
@@ -728,70 +728,70 @@ public class TroopsUpdate : MonoBehaviour
             if(!_SelectedTroopsObject.Contains(GameObject.Find("Pistol(Clone)"))){
                 GameObject soldier = Instantiate(_allSoldier[0], _selectedSoldierContent.transform.position, Quaternion.identity);
                 soldier.transform.SetParent(_selectedSoldierContent.transform);
-                soldier.GetComponent<RectTransform>().localScale=new Vector3(1f,1f,1f);
+                soldier.GetComponent<RectTransform>().localScale=Vector3.one;
                 _selectedTroops.Add(soldier);
             }
             }else if(_troop_Behaviour == Troop_Behaviour.ShotGun_Soldier){
                 if(!_SelectedTroopsObject.Contains(GameObject.Find("ShotGun(Clone)"))){
                 GameObject soldier = Instantiate(_allSoldier[1], _selectedSoldierContent.transform.position, Quaternion.identity);
                 soldier.transform.SetParent(_selectedSoldierContent.transform);
-                soldier.GetComponent<RectTransform>().localScale=new Vector3(1f,1f,1f);
+                soldier.GetComponent<RectTransform>().localScale=Vector3.one;
                 _selectedTroops.Add(soldier);
             }
             }else if(_troop_Behaviour == Troop_Behaviour.SMG_Soldier){
                 if(!_SelectedTroopsObject.Contains(GameObject.Find("SMG(Clone)"))){
                 GameObject soldier = Instantiate(_allSoldier[2], _selectedSoldierContent.transform.position, Quaternion.identity);
                 soldier.transform.SetParent(_selectedSoldierContent.transform);
-                soldier.GetComponent<RectTransform>().localScale=new Vector3(1f,1f,1f);
+                soldier.GetComponent<RectTransform>().localScale=Vector3.one;
                 _selectedTroops.Add(soldier);
             }
             }else if(_troop_Behaviour == Troop_Behaviour.Crossbow_Soldier){
                 if(!_SelectedTroopsObject.Contains(GameObject.Find("CrossBow(Clone)"))){
                 GameObject soldier = Instantiate(_allSoldier[3], _selectedSoldierContent.transform.position, Quaternion.identity);
                 soldier.transform.SetParent(_selectedSoldierContent.transform);
-                soldier.GetComponent<RectTransform>().localScale=new Vector3(1f,1f,1f);
+                soldier.GetComponent<RectTransform>().localScale=Vector3.one;
                 _selectedTroops.Add(soldier);
             }
             }else if(_troop_Behaviour == Troop_Behaviour.Bazooka_Soldier){
                 if(!_SelectedTroopsObject.Contains(GameObject.Find("Bazooka(Clone)"))){
                 GameObject soldier = Instantiate(_allSoldier[4], _selectedSoldierContent.transform.position, Quaternion.identity);
                 soldier.transform.SetParent(_selectedSoldierContent.transform);
-                soldier.GetComponent<RectTransform>().localScale=new Vector3(1f,1f,1f);
+                soldier.GetComponent<RectTransform>().localScale=Vector3.one;
                 _selectedTroops.Add(soldier);
             }
             }else if(_troop_Behaviour == Troop_Behaviour.Sniper_Soldier){
                 if(!_SelectedTroopsObject.Contains(GameObject.Find("Sniper(Clone)"))){
                 GameObject soldier = Instantiate(_allSoldier[5], _selectedSoldierContent.transform.position, Quaternion.identity);
                 soldier.transform.SetParent(_selectedSoldierContent.transform);
-                soldier.GetComponent<RectTransform>().localScale=new Vector3(1f,1f,1f);
+                soldier.GetComponent<RectTransform>().localScale=Vector3.one;
                 _selectedTroops.Add(soldier);
             }
             }else if(_troop_Behaviour == Troop_Behaviour.Taser_Soldier){
                 if(!_SelectedTroopsObject.Contains(GameObject.Find("Taser(Clone)"))){
                 GameObject soldier = Instantiate(_allSoldier[6], _selectedSoldierContent.transform.position, Quaternion.identity);
                 soldier.transform.SetParent(_selectedSoldierContent.transform);
-                soldier.GetComponent<RectTransform>().localScale=new Vector3(1f,1f,1f);
+                soldier.GetComponent<RectTransform>().localScale=Vector3.one;
                 _selectedTroops.Add(soldier);
             }
             }else if(_troop_Behaviour == Troop_Behaviour.Flame_soldier){
                 if(!_SelectedTroopsObject.Contains(GameObject.Find("Flame(Clone)"))){
                 GameObject soldier = Instantiate(_allSoldier[7], _selectedSoldierContent.transform.position, Quaternion.identity);
                 soldier.transform.SetParent(_selectedSoldierContent.transform);
-                soldier.GetComponent<RectTransform>().localScale=new Vector3(1f,1f,1f);
+                soldier.GetComponent<RectTransform>().localScale=Vector3.one;
                 _selectedTroops.Add(soldier);
             }
             }else if(_troop_Behaviour == Troop_Behaviour.Jet_Plane){
                 if(!_SelectedTroopsObject.Contains(GameObject.Find("Jet(Clone)"))){
                 GameObject soldier = Instantiate(_allSoldier[8], _selectedSoldierContent.transform.position, Quaternion.identity);
                 soldier.transform.SetParent(_selectedSoldierContent.transform);
-                soldier.GetComponent<RectTransform>().localScale=new Vector3(1f,1f,1f);
+                soldier.GetComponent<RectTransform>().localScale=Vector3.one;
                 _selectedTroops.Add(soldier);
             }
             }else if(_troop_Behaviour == Troop_Behaviour.Jet_Shooter){
                 if(!_SelectedTroopsObject.Contains(GameObject.Find("JetShooter(Clone)"))){
                 GameObject soldier = Instantiate(_allSoldier[9], _selectedSoldierContent.transform.position, Quaternion.identity);
                 soldier.transform.SetParent(_selectedSoldierContent.transform);
-                soldier.GetComponent<RectTransform>().localScale=new Vector3(1f,1f,1f);
+                soldier.GetComponent<RectTransform>().localScale=Vector3.one;
                 _selectedTroops.Add(soldier);
             }
             }else if(_troop_Behaviour == Troop_Behaviour.GrenadeBomb){
