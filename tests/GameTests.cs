@@ -5,8 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The Game scene's jobs (J18-J27, with the in-game part of J15) played through play/'s GameScene, then the
-// rules they rest on.
+// The Game scene's jobs (with the in-game ads) played through play/'s GameScene, then the rules they rest on.
 public class GameTests
 {
     const float Ground = -2.1f;
@@ -55,7 +54,7 @@ public class GameTests
     // ---------------- jobs ----------------
 
     [Fact]
-    public void J18_LevelStartLaysOutTheSelectedLevelAndTheDeck()
+    public void LevelStartLaysOutTheSelectedLevelAndTheDeck()
     {
         var gm = Battle(1, "SceneSelected 3", "LevelSelected 10", "Music 0.4", "GasBomb 2", "GrenadeBomb 1",
             "Selected02 5", "Selected03 8", "VehicleNo 1", "CurrentXp 30", "TargetXp 120", "Level 2");
@@ -84,7 +83,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J19_SpawnPointsGrowCardsDeployAndJetsCostSixty()
+    public void SpawnPointsGrowCardsDeployAndJetsCostSixty()
     {
         var gm = Battle(2, "SceneSelected 3", "Selected02 8", "Selected03 9");
         float before = gm._spawnPoints;
@@ -114,7 +113,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J20_UnitsAdvanceAndShootBuildingsFireBackAndFallWavesCome()
+    public void UnitsAdvanceAndShootBuildingsFireBackAndFallWavesCome()
     {
         Battle(3, "LevelSelected 7", "Selected01 5");
         var bunker = Level._defenceBuildings[0].GetComponent<DefenceBuildings>();
@@ -140,7 +139,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J21_TrenchesHoldUntilForwardLockTogglesAndInfiniteTilesGrow()
+    public void TrenchesHoldUntilForwardLockTogglesAndInfiniteTilesGrow()
     {
         var gm = Battle(4);
         Card("Pistol");
@@ -174,7 +173,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J22_GasAndGrenadeArmTheCrosshairDropHurtAndCount()
+    public void GasAndGrenadeArmTheCrosshairDropHurtAndCount()
     {
         var gm = Battle(5, "GasBomb 3", "GrenadeBomb 2");
         Card("Pistol");
@@ -231,7 +230,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J23_J15_ReachingTheEndWinsDoubleOnlyThroughACompletedAdThenNextLevel()
+    public void ReachingTheEndWinsDoubleOnlyThroughACompletedAdThenNextLevel()
     {
         Battle(6, "Selected01 5", "Coins 100");
         Card("Sniper");
@@ -263,7 +262,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J24_J15_PauseResumeDogTagRewardLostXpRetryAndQuit()
+    public void PauseResumeDogTagRewardLostXpRetryAndQuit()
     {
         var gm = Battle(7);
         Click(Named("PauseButton").GetComponent<Button>());
@@ -302,7 +301,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J25_InfiniteModeCountsKillsAndDeathsAndKeepsTheBest()
+    public void InfiniteModeCountsKillsAndDeathsAndKeepsTheBest()
     {
         Battle(7, "InfiniteMode 1", "SceneSelected 3", "LevelSelected 10", "Selected01 2");
         Assert.True(Level._infiniteModeObj.activeSelf);
@@ -327,7 +326,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J26_MultiplayerBotMatchLaysOutTheMapAndWaves()
+    public void MultiplayerBotMatchLaysOutTheMapAndWaves()
     {
         var gm = Battle(8, "InfiniteMode 2");
         var match = Named("MultiplayerMatchmaking(Clone)");
@@ -365,7 +364,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J27_FadesParticlesTimersWaypointsFollowersAndClickSounds()
+    public void FadesParticlesTimersWaypointsFollowersAndClickSounds()
     {
         var gm = Battle(9, "GasBomb 1");
         var fader = Fader.Instance.FadeImage;

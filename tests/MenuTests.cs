@@ -7,7 +7,7 @@ using UnityEngine.Experimental.U2D.Animation;
 using UnityEngine.UI;
 using Xunit;
 
-// The menu's jobs (J2-J13, J16, J17) played through the Menu scene of play/, then the rules they rest on.
+// The menu's jobs played through the Menu scene of play/, then the rules they rest on.
 public class MenuTests
 {
     // Starts the menu with some saved values ("KEY VALUE"), on a first launch or keeping the saved profile.
@@ -41,7 +41,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J2_FirstLaunchProfileThenALaterLaunchSkipsIt()
+    public void FirstLaunchProfileThenALaterLaunchSkipsIt()
     {
         var m = Menu();
         Assert.True(m._setNamePanel.activeSelf);
@@ -71,7 +71,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J3_FirstLaunchWalletAndRankThenSavedOnes()
+    public void FirstLaunchWalletAndRankThenSavedOnes()
     {
         var m = Menu();
         Assert.Equal(("100", "5", "1", "0", "100"), (m._totalCoinTxt.text, m._totalGemsTxt.text, m._levelText.text, m._currentXpLevel.text, m._targetLevel.text));
@@ -90,7 +90,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J4_EachRankUnlocksItsUnitOnce()
+    public void EachRankUnlocksItsUnitOnce()
     {
         var m = Menu("CurrentXp 0", "TargetXp 120", "Level 2");
         Assert.Equal(1, Pref("ShotGunLevel"));
@@ -124,7 +124,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J5_MissionSceneLevelAndLoad()
+    public void MissionSceneLevelAndLoad()
     {
         var m = Menu("LevelUnlocked2 3", "InfiniteMode 1"); // the last game was infinite
         Click("Navigation/BtnMissions");
@@ -146,7 +146,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J6_InfiniteMultiplayerAndTutorialModes()
+    public void InfiniteMultiplayerAndTutorialModes()
     {
         foreach (var (open, button, mode) in new[] { ("MissionsPanel/BtnInfiniteMode", "InfiniteMissionMapPanel/BtnInfiniteScene05", 1),
             (null, "MissionsPanel/BtnMultiplayer", 2), (null, "MissionsPanel/BtnTutorial", 3) })
@@ -171,7 +171,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J7_UnitStatsUpgradesAndLocks()
+    public void UnitStatsUpgradesAndLocks()
     {
         var m = Menu("Coins 2000");
         var t = Deck();
@@ -217,7 +217,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J8_DeckCardsSavedThroughTroopIDAndUnlocks()
+    public void DeckCardsSavedThroughTroopIDAndUnlocks()
     {
         var m = Menu("Coins 3000", "Gems 200", "CurrentXp 0", "TargetXp 100", "Level 12");
         var t = Deck();
@@ -279,7 +279,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J9_StoreBombsAndCoinPacks()
+    public void StoreBombsAndCoinPacks()
     {
         var m = Menu("Coins 350", "GasBomb 3", "GrenadeBomb 3");
         IAPController.Instance.NoAdsPanel();
@@ -309,7 +309,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J10_SettingsVolumesSavedAndQuality()
+    public void SettingsVolumesSavedAndQuality()
     {
         var m = Menu();
         Click("Navigation/BtnSettings");
@@ -331,7 +331,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J11_LanguagePickedOnceThenToggledEvery3s()
+    public void LanguagePickedOnceThenToggledEvery3s()
     {
         var m = Menu();
         Assert.Equal(("Chinese", 1), (LocalizationManager.CurrentLanguage, Pref("LanguageSetted")));
@@ -360,7 +360,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J12_LuckyWheelSpinsGrantsAndTells()
+    public void LuckyWheelSpinsGrantsAndTells()
     {
         var wheel = Spin(1);
         Assert.Equal((false, false, true, true), (wheel._spinPanel.activeSelf, wheel._spin.interactable, NoticeShown, PlayerPrefs.HasKey("LuckWheelTime")));
@@ -369,7 +369,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J13_NavigationQuitAndCloseHandlers()
+    public void NavigationQuitAndCloseHandlers()
     {
         var m = Menu();
         foreach (var (button, panel) in new[] { ("BtnTroop", "TroopsPanel"), ("BtnMissions", "MissionsPanel"), ("BtnStore", "StorePanel"),
@@ -410,7 +410,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J16_NoticeShowsAndItsCloseRunsTheCallback()
+    public void NoticeShowsAndItsCloseRunsTheCallback()
     {
         Menu();
         int closed = 0;
@@ -429,7 +429,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J17_SavedSkinDressesAllSixParts()
+    public void SavedSkinDressesAllSixParts()
     {
         foreach (var (skin, label) in new[] { (0, ""), (1, "Blue"), (2, "Green"), (3, "Pink"), (4, "Purple"), (5, "Yelllow") })
         {

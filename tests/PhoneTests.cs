@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// J14 (app store) and J15 (ads) through receiveObj, the phone stand-in and UnityAdsManager.
+// The app store and the ads through receiveObj, the phone stand-in and UnityAdsManager.
 public class PhoneTests
 {
     static string OpenStore(string brand, List<string> apps, float seconds = 1f, bool keepPrefs = false)
@@ -21,7 +21,7 @@ public class PhoneTests
     }
 
     [Fact]
-    public void J14_OpenSiteTriesTheBrandsStoreThenScansThenGivesNotice()
+    public void OpenSiteTriesTheBrandsStoreThenScansThenGivesNotice()
     {
         // The brand's own store, remembered for next time.
         Assert.Contains("Phone: opening com.xiaomi.market", OpenStore("XIAOMI", new() { "com.xiaomi.market" }));
@@ -63,7 +63,7 @@ public class PhoneTests
     }
 
     [Fact]
-    public void J15_RewardOnlyForACompletedVideo()
+    public void RewardOnlyForACompletedVideo()
     {
         Play.Fresh();
         Assert.Equal((1, 0), Rewarded("complete"));

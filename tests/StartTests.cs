@@ -4,7 +4,7 @@ using Xunit;
 public class StartTests
 {
     [Fact]
-    public void J1_StartLoadsTheMenuAfterMaxTime()
+    public void StartLoadsTheMenuAfterMaxTime()
     {
         Play.Fresh();
         Host.Run(1.9f);
