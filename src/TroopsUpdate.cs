@@ -260,73 +260,73 @@ public class TroopsUpdate : MonoBehaviour
     public void SetSelectedTroops(){
 
         if(PlayerPrefs.HasKey("Selected06")){
-            GameObject soldier1 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[0])], _contentForSelectedTroops.transform.position, Quaternion.identity);
+            GameObject soldier1 = Instantiate(_allSoldier[MenuManager.Instance._selectedTroopsID[0]], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier1.transform.SetParent(_contentForSelectedTroops.transform);
             soldier1.GetComponent<RectTransform>().localScale=Vector3.one;
-            GameObject soldier2 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[1])], _contentForSelectedTroops.transform.position, Quaternion.identity);
+            GameObject soldier2 = Instantiate(_allSoldier[MenuManager.Instance._selectedTroopsID[1]], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier2.transform.SetParent(_contentForSelectedTroops.transform);
             soldier2.GetComponent<RectTransform>().localScale=Vector3.one;
-            GameObject soldier3 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[2])], _contentForSelectedTroops.transform.position, Quaternion.identity);
+            GameObject soldier3 = Instantiate(_allSoldier[MenuManager.Instance._selectedTroopsID[2]], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier3.transform.SetParent(_contentForSelectedTroops.transform);
             soldier3.GetComponent<RectTransform>().localScale=Vector3.one;
-            GameObject soldier4 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[3])], _contentForSelectedTroops.transform.position, Quaternion.identity);
+            GameObject soldier4 = Instantiate(_allSoldier[MenuManager.Instance._selectedTroopsID[3]], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier4.transform.SetParent(_contentForSelectedTroops.transform);
             soldier4.GetComponent<RectTransform>().localScale=Vector3.one;
-            GameObject soldier5 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[4])], _contentForSelectedTroops.transform.position, Quaternion.identity);
+            GameObject soldier5 = Instantiate(_allSoldier[MenuManager.Instance._selectedTroopsID[4]], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier5.transform.SetParent(_contentForSelectedTroops.transform);
             soldier5.GetComponent<RectTransform>().localScale=Vector3.one;
-            GameObject soldier6 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[5])], _contentForSelectedTroops.transform.position, Quaternion.identity);
+            GameObject soldier6 = Instantiate(_allSoldier[MenuManager.Instance._selectedTroopsID[5]], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier6.transform.SetParent(_contentForSelectedTroops.transform);
             soldier6.GetComponent<RectTransform>().localScale=Vector3.one;
 
         }else if(PlayerPrefs.HasKey("Selected05")){
-            GameObject soldier1 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[0])], _contentForSelectedTroops.transform.position, Quaternion.identity);
+            GameObject soldier1 = Instantiate(_allSoldier[MenuManager.Instance._selectedTroopsID[0]], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier1.transform.SetParent(_contentForSelectedTroops.transform);
             soldier1.GetComponent<RectTransform>().localScale=Vector3.one;
-            GameObject soldier2 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[1])], _contentForSelectedTroops.transform.position, Quaternion.identity);
+            GameObject soldier2 = Instantiate(_allSoldier[MenuManager.Instance._selectedTroopsID[1]], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier2.transform.SetParent(_contentForSelectedTroops.transform);
             soldier2.GetComponent<RectTransform>().localScale=Vector3.one;
-            GameObject soldier3 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[2])], _contentForSelectedTroops.transform.position, Quaternion.identity);
+            GameObject soldier3 = Instantiate(_allSoldier[MenuManager.Instance._selectedTroopsID[2]], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier3.transform.SetParent(_contentForSelectedTroops.transform);
             soldier3.GetComponent<RectTransform>().localScale=Vector3.one;
-            GameObject soldier4 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[3])], _contentForSelectedTroops.transform.position, Quaternion.identity);
+            GameObject soldier4 = Instantiate(_allSoldier[MenuManager.Instance._selectedTroopsID[3]], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier4.transform.SetParent(_contentForSelectedTroops.transform);
             soldier4.GetComponent<RectTransform>().localScale=Vector3.one;
-            GameObject soldier5 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[4])], _contentForSelectedTroops.transform.position, Quaternion.identity);
+            GameObject soldier5 = Instantiate(_allSoldier[MenuManager.Instance._selectedTroopsID[4]], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier5.transform.SetParent(_contentForSelectedTroops.transform);
             soldier5.GetComponent<RectTransform>().localScale=Vector3.one;
         }else if(PlayerPrefs.HasKey("Selected04")){
-            GameObject soldier1 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[0])], _contentForSelectedTroops.transform.position, Quaternion.identity);
+            GameObject soldier1 = Instantiate(_allSoldier[MenuManager.Instance._selectedTroopsID[0]], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier1.transform.SetParent(_contentForSelectedTroops.transform);
             soldier1.GetComponent<RectTransform>().localScale=Vector3.one;
-            GameObject soldier2 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[1])], _contentForSelectedTroops.transform.position, Quaternion.identity);
+            GameObject soldier2 = Instantiate(_allSoldier[MenuManager.Instance._selectedTroopsID[1]], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier2.transform.SetParent(_contentForSelectedTroops.transform);
             soldier2.GetComponent<RectTransform>().localScale=Vector3.one;
-            GameObject soldier3 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[2])], _contentForSelectedTroops.transform.position, Quaternion.identity);
+            GameObject soldier3 = Instantiate(_allSoldier[MenuManager.Instance._selectedTroopsID[2]], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier3.transform.SetParent(_contentForSelectedTroops.transform);
             soldier3.GetComponent<RectTransform>().localScale=Vector3.one;
-            GameObject soldier4 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[3])], _contentForSelectedTroops.transform.position, Quaternion.identity);
+            GameObject soldier4 = Instantiate(_allSoldier[MenuManager.Instance._selectedTroopsID[3]], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier4.transform.SetParent(_contentForSelectedTroops.transform);
             soldier4.GetComponent<RectTransform>().localScale=Vector3.one;
         }else if(PlayerPrefs.HasKey("Selected03")){
-            GameObject soldier1 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[0])], _contentForSelectedTroops.transform.position, Quaternion.identity);
+            GameObject soldier1 = Instantiate(_allSoldier[MenuManager.Instance._selectedTroopsID[0]], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier1.transform.SetParent(_contentForSelectedTroops.transform);
             soldier1.GetComponent<RectTransform>().localScale=Vector3.one;
-            GameObject soldier2 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[1])], _contentForSelectedTroops.transform.position, Quaternion.identity);
+            GameObject soldier2 = Instantiate(_allSoldier[MenuManager.Instance._selectedTroopsID[1]], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier2.transform.SetParent(_contentForSelectedTroops.transform);
             soldier2.GetComponent<RectTransform>().localScale=Vector3.one;
-            GameObject soldier3 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[2])], _contentForSelectedTroops.transform.position, Quaternion.identity);
+            GameObject soldier3 = Instantiate(_allSoldier[MenuManager.Instance._selectedTroopsID[2]], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier3.transform.SetParent(_contentForSelectedTroops.transform);
             soldier3.GetComponent<RectTransform>().localScale=Vector3.one;
         }else if(PlayerPrefs.HasKey("Selected02")){
-            GameObject soldier1 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[0])], _contentForSelectedTroops.transform.position, Quaternion.identity);
+            GameObject soldier1 = Instantiate(_allSoldier[MenuManager.Instance._selectedTroopsID[0]], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier1.transform.SetParent(_contentForSelectedTroops.transform);
             soldier1.GetComponent<RectTransform>().localScale=Vector3.one;
-            GameObject soldier2 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[1])], _contentForSelectedTroops.transform.position, Quaternion.identity);
+            GameObject soldier2 = Instantiate(_allSoldier[MenuManager.Instance._selectedTroopsID[1]], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier2.transform.SetParent(_contentForSelectedTroops.transform);
             soldier2.GetComponent<RectTransform>().localScale=Vector3.one;
         }else if(PlayerPrefs.HasKey("Selected01")){
-            GameObject soldier1 = Instantiate(_allSoldier[(MenuManager.Instance._selectedTroopsID[0])], _contentForSelectedTroops.transform.position, Quaternion.identity);
+            GameObject soldier1 = Instantiate(_allSoldier[MenuManager.Instance._selectedTroopsID[0]], _contentForSelectedTroops.transform.position, Quaternion.identity);
             soldier1.transform.SetParent(_contentForSelectedTroops.transform);
             soldier1.GetComponent<RectTransform>().localScale=Vector3.one;
         }else if(!PlayerPrefs.HasKey("Selected01")){
@@ -1102,49 +1102,49 @@ private void Searcher(List<GameObject> list, GameObject root) {
     {
          if(_SelectedTroopsObject.Count>=6)
         {
-            (_SelectedTroopsObject[0].GetComponent<TroopID>()).Selected01();
-            (_SelectedTroopsObject[1].GetComponent<TroopID>()).Selected02();
-            (_SelectedTroopsObject[2].GetComponent<TroopID>()).Selected03();
-            (_SelectedTroopsObject[3].GetComponent<TroopID>()).Selected04();
-            (_SelectedTroopsObject[4].GetComponent<TroopID>()).Selected05();
-            (_SelectedTroopsObject[5].GetComponent<TroopID>()).Selected06();
+            _SelectedTroopsObject[0].GetComponent<TroopID>().Selected01();
+            _SelectedTroopsObject[1].GetComponent<TroopID>().Selected02();
+            _SelectedTroopsObject[2].GetComponent<TroopID>().Selected03();
+            _SelectedTroopsObject[3].GetComponent<TroopID>().Selected04();
+            _SelectedTroopsObject[4].GetComponent<TroopID>().Selected05();
+            _SelectedTroopsObject[5].GetComponent<TroopID>().Selected06();
 
         }else if(_SelectedTroopsObject.Count>=5)
         {
-            (_SelectedTroopsObject[0].GetComponent<TroopID>()).Selected01();
-            (_SelectedTroopsObject[1].GetComponent<TroopID>()).Selected02();
-            (_SelectedTroopsObject[2].GetComponent<TroopID>()).Selected03();
-            (_SelectedTroopsObject[3].GetComponent<TroopID>()).Selected04();
-            (_SelectedTroopsObject[4].GetComponent<TroopID>()).Selected05();
+            _SelectedTroopsObject[0].GetComponent<TroopID>().Selected01();
+            _SelectedTroopsObject[1].GetComponent<TroopID>().Selected02();
+            _SelectedTroopsObject[2].GetComponent<TroopID>().Selected03();
+            _SelectedTroopsObject[3].GetComponent<TroopID>().Selected04();
+            _SelectedTroopsObject[4].GetComponent<TroopID>().Selected05();
 
         }else if(_SelectedTroopsObject.Count>=4)
         {
-            (_SelectedTroopsObject[0].GetComponent<TroopID>()).Selected01();
-            (_SelectedTroopsObject[1].GetComponent<TroopID>()).Selected02();
-            (_SelectedTroopsObject[2].GetComponent<TroopID>()).Selected03();
-            (_SelectedTroopsObject[3].GetComponent<TroopID>()).Selected04();
+            _SelectedTroopsObject[0].GetComponent<TroopID>().Selected01();
+            _SelectedTroopsObject[1].GetComponent<TroopID>().Selected02();
+            _SelectedTroopsObject[2].GetComponent<TroopID>().Selected03();
+            _SelectedTroopsObject[3].GetComponent<TroopID>().Selected04();
            
         
             
         }else if(_SelectedTroopsObject.Count>=3)
         {
-            (_SelectedTroopsObject[0].GetComponent<TroopID>()).Selected01();
-            (_SelectedTroopsObject[1].GetComponent<TroopID>()).Selected02();
-            (_SelectedTroopsObject[2].GetComponent<TroopID>()).Selected03();
+            _SelectedTroopsObject[0].GetComponent<TroopID>().Selected01();
+            _SelectedTroopsObject[1].GetComponent<TroopID>().Selected02();
+            _SelectedTroopsObject[2].GetComponent<TroopID>().Selected03();
             
         
             
 
         }else if(_SelectedTroopsObject.Count>=2)
         {
-            (_SelectedTroopsObject[0].GetComponent<TroopID>()).Selected01();
-            (_SelectedTroopsObject[1].GetComponent<TroopID>()).Selected02();
+            _SelectedTroopsObject[0].GetComponent<TroopID>().Selected01();
+            _SelectedTroopsObject[1].GetComponent<TroopID>().Selected02();
             
 
 
         }else if(_SelectedTroopsObject.Count>=1)
         {
-            (_SelectedTroopsObject[0].GetComponent<TroopID>()).Selected01();
+            _SelectedTroopsObject[0].GetComponent<TroopID>().Selected01();
             
         
             
